@@ -1,0 +1,33 @@
+using Shopping.Structures;
+
+namespace Shopping.Central.Core
+{
+    /// <summary>choose recurring lists</summary>
+    public class ChooseRecurringListsEvent : Event
+    {
+        /// <summary>constructor</summary>
+        public ChooseRecurringListsEvent(IUndoSink s) : base(s, "Choose Recurring Lists")
+        {
+            undoable = false;
+        }
+
+        /// <summary>execute</summary>
+        public override void Execute(object ignore)
+        {
+            for (int i = 0; i < sink.ApplicationListenerCount; ++i)
+            {
+                IApplicationListener rll = sink.GetApplicationListenerAt(i);
+                if (!rll.Equals(ignore))
+                    rll.ChooseRecurringLists();
+            }
+        }
+
+        public override void Undo()
+        {
+        }
+
+        public override void Redo()
+        {
+        }
+    }
+}

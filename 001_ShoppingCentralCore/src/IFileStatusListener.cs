@@ -1,0 +1,11 @@
+using Shopping.Structures;
+
+
+namespace Shopping.Central.Core
+{
+    public interface IFileStatusListener
+    {
+        void SetSink(ShoppingSink s);
+        void FileChanged();
+    }
+}

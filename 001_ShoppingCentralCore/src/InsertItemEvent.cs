@@ -1,0 +1,33 @@
+using Shopping.Structures;
+
+namespace Shopping.Central.Core
+{
+    /// <summary>insert item</summary>
+    public class InsertItemEvent : Event
+    {
+        /// <summary>constructor</summary>
+        public InsertItemEvent(IUndoSink s) : base(s, "Insert Item")
+        {
+            undoable = false;
+        }
+
+        /// <summary>execute</summary>
+        public override void Execute(object ignore)
+        {
+            for (int i = 0; i < sink.ApplicationListenerCount; ++i)
+            {
+                IApplicationListener rll = sink.GetApplicationListenerAt(i);
+                if (!rll.Equals(ignore))
+                    rll.InsertItem();
+            }
+        }
+
+        public override void Undo()
+        {
+        }
+
+        public override void Redo()
+        {
+        }
+    }
+}

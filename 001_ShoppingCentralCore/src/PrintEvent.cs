@@ -1,0 +1,33 @@
+using Shopping.Structures;
+
+namespace Shopping.Central.Core
+{
+    /// <summary>print application</summary>
+    public class PrintEvent : Event
+    {
+        /// <summary>constructor</summary>
+        public PrintEvent(IUndoSink s) : base(s, "Print")
+        {
+            undoable = false;
+        }
+
+        /// <summary>execute</summary>
+        public override void Execute(object ignore)
+        {
+            for (int i = 0; i < sink.ApplicationListenerCount; ++i)
+            {
+                IApplicationListener rll = sink.GetApplicationListenerAt(i);
+                if (!rll.Equals(ignore))
+                    rll.Print();
+            }
+        }
+
+        public override void Undo()
+        {
+        }
+
+        public override void Redo()
+        {
+        }
+    }
+}

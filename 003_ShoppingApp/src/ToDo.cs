@@ -1,0 +1,7 @@
+/*
+ * Declares an empty internal class in the ShoppingApp namespace.
+ */
+namespace ShoppingApp {
+    class ToDo {
+    }
+}
