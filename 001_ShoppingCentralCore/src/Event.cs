@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Shopping.Central.Core;
-using Shopping.Central.Core.Lists;
-using Shopping.Central.Core.Items;
-using Shopping.Central.Core.Categories;
 using Shopping.Structures;
 using System.Windows.Forms;
 

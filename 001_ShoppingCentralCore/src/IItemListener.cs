@@ -1,3 +1,4 @@
+using System;
 using Shopping.Structures;
 
 
@@ -16,5 +17,9 @@ namespace Shopping.Central.Core
         void ItemDeleted(BaseItem i);
         void ItemRenamed(BaseItem i, string oldName, string newName);
         void ItemCategoryDeleted(BaseItem i, BaseCategory c);
+    }
+
+    public class ItemEventArgs : EventArgs
+    {
     }
 }

@@ -203,6 +203,75 @@ namespace Shopping.Central.Core
         }
     }
 
+    //categories
+    public class GlobalCategoryList
+    {
+        private static List<BaseCategory> lstCategories = new List<BaseCategory>();
+
+        private GlobalCategoryList()
+        {
+            //private constructor, disable instantiation
+        }
+
+        public static void AddCategory(BaseCategory c)
+        {
+            lstCategories.Add(c);
+        }
+
+        public static void RemoveCategory(BaseCategory c)
+        {
+            lstCategories.Remove(c);
+        }
+
+        public static BaseCategory GetCategoryAt(int index)
+        {
+            if (index >= 0 && index < lstCategories.Count)
+            {
+                return lstCategories[index];
+            }
+            return null;
+        }
+
+        public static BaseCategory GetCategory(int id)
+        {
+            foreach (BaseCategory category in lstCategories)
+            {
+                if (category.CategoryID == id)
+                {
+                    return category;
+                }
+            }
+            return null;
+        }
+
+        public static BaseCategory GetCategory(string name)
+        {
+            String categoryName = name.Trim().ToLower();
+            if (categoryName.Length == 0)
+            {
+                return null;
+            }
+            foreach (BaseCategory category in lstCategories)
+            {
+                if (category.Name.Trim().ToLower().Equals(categoryName))
+                {
+                    return category;
+                }
+            }
+            return null;
+        }
+
+        public static bool Contains(string name)
+        {
+            return GetCategory(name) != null;
+        }
+
+        public static int CategoryCount
+        {
+            get { return lstCategories.Count; }
+        }
+    }
+
     //item categories
     public class GlobalItemCategoryList
     {

@@ -1,5 +1,4 @@
 using Shopping.Structures;
-using Shopping.Central.Core.Items;
 using System.Windows.Forms;
 using Shopping.MiscUtils;
 

@@ -32,11 +32,11 @@ namespace Shopping.Structures
                     BaseListItem bli = lstItems[i];
                     BaseListItem nxt_bli = lstItems[i + 1];
 
-                    if ((bli.Category == null) && (nxt_bli != null))
+                    if ((bli.Category == null) && (nxt_bli.Category != null))
                     {
                         lstItems[i] = nxt_bli;
                         lstItems[i + 1] = bli;
-                        performed_sort = false;
+                        performed_sort = true;
                     }
                     else if ((bli.Category != null) && (nxt_bli != null) && (nxt_bli.Category != null) &&
                         String.Compare(bli.Category.Name, nxt_bli.Category.Name) == 1)

@@ -57,7 +57,7 @@ namespace Shopping.MiscUtils
 						sWord = sWord.Substring(nIndex + 1);
 
 						// flush line because of new line
-						sLine = sNewLine;
+						sLine += sNewLine;
 						lines.Add(sLine.Trim());
 						sLine = "";
 					}
@@ -70,7 +70,7 @@ namespace Shopping.MiscUtils
 							// handle nasty, long words; split them up into multiple
 							// lines - this may end up happening a lot; words like
 							// long URLs can be really big
-							string sShortenedWord = "";
+							string sShortenedWord = sLine;
 
 							foreach (char c in sWord)
 							{
@@ -87,12 +87,12 @@ namespace Shopping.MiscUtils
 									// this word is too big - we need to put into a line. add
 									// it in its own special line and make a new word
 									lines.Add(sShortenedWord);
-									sShortenedWord = "";
+									sShortenedWord = "" + c;
 								}
 							}
 
 							// toss out last "short word" for now and move on
-							sLine = sShortenedWord;
+							sLine = sShortenedWord + " ";
 							continue;
 						}
 

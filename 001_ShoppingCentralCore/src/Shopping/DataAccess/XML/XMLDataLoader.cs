@@ -175,6 +175,7 @@ namespace Shopping.DataAccess.XML
                                 if (recurring_list == null)
                                 {
                                     recurring_list = new RecurringShoppingList(recurringListName, recurringDate);
+                                    GlobalRecurringListList.AddRecurringList(recurring_list);
                                     sink.RecurringListAdded(recurring_list, null);
                                 }
                                 BaseShoppingList composite_list = list.AddRecurringList(recurring_list);
