@@ -69,7 +69,7 @@ namespace ShoppingApp
             htListViewGroups = new Hashtable();
             currentRecurringList = null;
             // Starts on the current-list tab until TabSelected reports otherwise.
-            currentTab = ListTab.CurrentList;
+            currentTab = ListTab.ShoppingList;
             // The clipboard can change outside this control, so Paste availability is re-checked
             // every time the message loop goes idle.
             Application.Idle += (Application_Idle);
@@ -361,7 +361,7 @@ namespace ShoppingApp
             {
                 BaseItem i = this.htItems[item] as BaseItem;
                 BaseItemCategory ic = GlobalItemCategoryList.GetItemCategory(i);
-                if (this.currentTab == ListTab.CurrentList && this.currentList != null)
+                if (this.currentTab == ListTab.ShoppingList && this.currentList != null)
                 {
                     XMLListItem lic = new XMLListItem(this.currentList, i, 
                         ic.Category, GlobalSettings.DefaultListItemQuantity, "");
@@ -547,7 +547,7 @@ namespace ShoppingApp
                 {
                     BaseItemCategory ic = GlobalItemCategoryList.GetItemCategory(i);
 
-                    if (this.currentTab == ListTab.CurrentList && this.currentList != null)
+                    if (this.currentTab == ListTab.ShoppingList && this.currentList != null)
                     {
                         XMLListItem lic = new XMLListItem(this.currentList, i,
                             ic.Category, GlobalSettings.DefaultListItemQuantity, "");

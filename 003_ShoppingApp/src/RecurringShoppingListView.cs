@@ -49,7 +49,7 @@ namespace ShoppingApp
                 {
                     if (this.shopping_list_panel.List.Name.Equals(RenameListDialog.ListName) == false)
                     {
-                        if (CoreSystem.GlobalRecurringListList.Contains(RenameListDialog.ListName) == false)
+                        if (GlobalRecurringListList.Contains(RenameListDialog.ListName) == false)
                         {
                             // The old name is captured before the assignment because the sink
                             // receives both names.

@@ -1124,9 +1124,9 @@ namespace ShoppingApp {
         private void HandleDragEnter(DragEventArgs e) {
             if (null != shopping_list_panel.List) {
                 for (int i = 0; i < e.Data.GetFormats().Length; i++) {
-                    if (e.Data.GetFormats()[i].Equals("System.Collections.Generic.List`1[[Shopping.Structures.BaseItem, ShoppingStructures, Version=1.0.0.0, Culture=neutral, PublicKeyToken=6181abc4edc063df]]")) {
+                    if (e.Data.GetFormats()[i].Equals(typeof(List<BaseItem>).FullName)) {
                         e.Effect = DragDropEffects.Move;
-                    } else if (e.Data.GetFormats()[i].Equals("System.Collections.Generic.List`1[[Shopping.Structures.BaseCategory, ShoppingStructures, Version=1.0.0.0, Culture=neutral, PublicKeyToken=6181abc4edc063df]]")) {
+                    } else if (e.Data.GetFormats()[i].Equals(typeof(List<BaseCategory>).FullName)) {
                         e.Effect = DragDropEffects.Move;
                     }
                 }
@@ -1139,14 +1139,14 @@ namespace ShoppingApp {
         /// DragEnter but does nothing here.
         /// </summary>
         private void HandleDragDrop(DragEventArgs e) {
-            if (e.Data.GetFormats()[0].Equals("System.Collections.Generic.List`1[[Shopping.Structures.BaseItem, ShoppingStructures, Version=1.0.0.0, Culture=neutral, PublicKeyToken=6181abc4edc063df]]")) {
-                List<BaseItem> items = e.Data.GetData("System.Collections.Generic.List`1[[Shopping.Structures.BaseItem, ShoppingStructures, Version=1.0.0.0, Culture=neutral, PublicKeyToken=6181abc4edc063df]]") as List<BaseItem>;
+            if (e.Data.GetFormats()[0].Equals(typeof(List<BaseItem>).FullName)) {
+                List<BaseItem> items = e.Data.GetData(typeof(List<BaseItem>).FullName) as List<BaseItem>;
                 System.Threading.Thread addThread = new System.Threading.Thread(HandleDrop);
                 addThread.Start(items);
                 // This redraw runs at once, before the worker has added anything; HandleDrop
                 // redraws again when it finishes.
                 shopping_list_panel.Redraw();
-            } else if (e.Data.GetFormats()[0].Equals("System.Collections.Generic.List`1[[Shopping.Structures.BaseCategory, ShoppingStructures, Version=1.0.0.0, Culture=neutral, PublicKeyToken=6181abc4edc063df]]")) {
+            } else if (e.Data.GetFormats()[0].Equals(typeof(List<BaseCategory>).FullName)) {
             }
         }
 

@@ -356,6 +356,7 @@ namespace ShoppingApp {
 			create_list.ShowDialog();
 			if (create_list.Result != DialogResult.Cancel) {
 				RecurringShoppingList list = new RecurringShoppingList(create_list.ListName);
+				GlobalRecurringListList.AddRecurringList(list);
 				sink.RecurringListAdded(list, this);
 				AddRecurringList(list);
 			}
@@ -380,6 +381,7 @@ namespace ShoppingApp {
 				if (trvLists.SelectedNode != null && htLists.Contains(trvLists.SelectedNode)) {
 					BaseShoppingList list = htLists[trvLists.SelectedNode] as BaseShoppingList;
 					list.DeleteMe();
+					GlobalRecurringListList.RemoveRecurringList(list);
 					sink.RecurringListDeleted(list, this);
 					recurring_list_view.ListClosed(list);
 				}

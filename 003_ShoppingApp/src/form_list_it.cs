@@ -13,7 +13,7 @@ using Shopping.Structures;
 using Shopping.Controls;
 using Shopping.Settings;
 
-using Shopping.Profile;
+using Shopping.Configuration;
 using System.Security.Cryptography;
 using System.Security.Permissions;
 using ComponentFactory.Krypton.Toolkit;

@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 using Shopping.Central.Core;
 using Shopping.Structures;
-using Shopping.Profile;
+using Shopping.Configuration;
 using Shopping.Settings;
 
 namespace ShoppingApp

@@ -56,7 +56,7 @@ namespace ShoppingApp
 
 
             this.selectedList = null;
-            this.selected_tab = ListTab.Shopping;
+            this.selected_tab = ListTab.ShoppingList;
             this.selectedRecurringList = null;
         }
         #endregion
@@ -202,14 +202,14 @@ namespace ShoppingApp
                                     // GetCategory. A tab value other than Shopping or Recurring
                                     // skips both branches, so the item is created but no list item
                                     // is added.
-                                    if (this.selected_tab == ListTab.Shopping)
+                                    if (this.selected_tab == ListTab.ShoppingList)
                                     {
                                         BaseListItem li = this.selectedList.AddListItem(b, GlobalCategoryList.GetCategory(this.cboCategories.Text), this.txtQuantity.Text, this.rtbNotes.Text);
                                         // ListItemCount is read after AddListItem has run, so the
                                         // reported index reflects the list after the addition.
                                         this.sink.ListItemAdded(li, this.selectedList, this.selectedList.ListItemCount, this);
                                     }
-                                    else if (this.selected_tab == ListTab.Recurring)
+                                    else if (this.selected_tab == ListTab.RecurringLists)
                                     {
                                         BaseListItem li = this.selectedRecurringList.AddListItem(b, GlobalCategoryList.GetCategory(this.cboCategories.Text), this.txtQuantity.Text, this.rtbNotes.Text);
                                         this.sink.ListItemAdded(li, this.selectedRecurringList, this.selectedRecurringList.ListItemCount, this);

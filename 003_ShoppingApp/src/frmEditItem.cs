@@ -15,7 +15,7 @@ using System.Windows.Forms;
 using Shopping.Central.Core;
 using Shopping.Structures;
 
-using MiscUtils = Shopping.MiscUtils.Utils;
+using Utils = Shopping.MiscUtils.Utils;
 
 namespace ShoppingApp
 {
@@ -686,7 +686,7 @@ namespace ShoppingApp
 							    GlobalItemCategoryList.GetItemCategory(item);
 							// The category assignment is updated and reported only when the old
 							// and new categories differ.
-							if (MiscUtils.
+							if (Utils.
 							    AreObjectsDifferent(ic.Category, bc))
 							{
 								if (!item_edited)

@@ -225,6 +225,7 @@ namespace ShoppingApp
                 foreach (ListViewItem lvi in lsvItems.SelectedItems)
                 {
                     i = (BaseItem)this.htItems[lvi];
+                    GlobalItemList.RemoveItem(i);
                     i.DeleteMe();
                     // The row is removed right here, and the null check in ItemDeleted makes any
                     // later notification for the same item do nothing.

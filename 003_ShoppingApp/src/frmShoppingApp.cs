@@ -87,7 +87,7 @@ namespace ShoppingApp
             // TabSelected and the Rename handler read both values.
             selectedRecurringList = null;
 
-            selectedTab = ListTab.ShoppingLists;
+            selectedTab = ListTab.ShoppingList;
 
             // Inherited interface events from components that require to know when main events occur.
             host.AddShoppingListener(this);
@@ -757,7 +757,7 @@ namespace ShoppingApp
         {
             // The entry is found by the clicked item reference; the current list may be saved or
             // kept first, and Open handles a file that has since disappeared.
-            RecentFileEntry rfe = htRecentEntries[e.ClickedItem] as RecentFileEntry;
+            RecentFileEntry rfe = (RecentFileEntry)htRecentEntries[e.ClickedItem];
 
             if (ValidateOpenList())
                 Open(rfe.Filename);
@@ -1639,7 +1639,7 @@ namespace ShoppingApp
         /// </summary>
         private void mnuListRename_Click(object sender, EventArgs e)
         {
-            if (selectedTab == ListTab.ShoppingLists)
+            if (selectedTab == ListTab.ShoppingList)
             {
                 if (file_manager.CurrentList != null && RenameListDialog.Show(file_manager.CurrentList.Name) != DialogResult.Cancel)
                 {
@@ -1792,7 +1792,7 @@ namespace ShoppingApp
         {
             switch (tab)
             {
-                case ListTab.ShoppingLists:
+                case ListTab.ShoppingList:
                     {
                         mnuViewShoppingLists.Enabled = false;
                         mnuViewRecurringLists.Enabled = true;
