@@ -382,7 +382,7 @@ namespace ShoppingApp {
 					BaseShoppingList list = htLists[trvLists.SelectedNode] as BaseShoppingList;
 					list.DeleteMe();
 					GlobalRecurringListList.RemoveRecurringList(list);
-					sink.RecurringListDeleted(list, this);
+					sink.RecurringListDeleted(list, null);
 					recurring_list_view.ListClosed(list);
 				}
 			}

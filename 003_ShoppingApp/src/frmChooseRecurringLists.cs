@@ -182,9 +182,14 @@ namespace ShoppingApp
 
         }
 
+        /// <summary>
+        /// Recurring lists are renamed through this event too, so their checkbox follows.
+        /// </summary>
         public void ListRenamed(BaseShoppingList list, string oldName, string newName)
         {
-
+            KryptonCheckBox chkRecurringList = htCheckboxes[list] as KryptonCheckBox;
+            if (chkRecurringList != null)
+                chkRecurringList.Text = newName;
         }
 
         public void ListItemSelected(BaseListItem item)

@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using ComponentFactory.Krypton.Toolkit;
+using Shopping.Central.Core;
+using Shopping.Structures;
+using ShoppingApp;
+using Xunit;
+
+namespace ShoppingTests
+{
+    public class AppTests : ShoppingTest
+    {
+        /// <summary>the panel as the view drives it, with the mouse</summary>
+        private class Panel : ShoppingListPanel
+        {
+            public void Mouse(string what, int x, int y)
+            {
+                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+                if (what == "down") OnMouseDown(e);
+                if (what == "move") OnMouseMove(e);
+                if (what == "up") OnMouseUp(e);
+            }
+        }
+
+        private BaseItem Item(string name, BaseCategory category)
+        {
+            AccessItem item = new AccessItem(name);
+            GlobalItemList.AddItem(item);
+            GlobalItemCategoryList.AddItemCategory(new AccessItemCategory(item, category));
+            return item;
+        }
+
+        /// <summary>the rows from top to bottom, found by hit-testing down the item column</summary>
+        private static List<string> Rows(ShoppingListPanel panel, out List<int> tops)
+        {
+            List<string> names = new List<string>();
+            tops = new List<int>();
+            for (int y = 0; y < panel.Height; y++)
+            {
+                ShoppingListViewListItem row = panel.GetListItemAt(40, y);
+                if (row != null && (names.Count == 0 || names[names.Count - 1] != row.Name))
+                {
+                    names.Add(row.Name);
+                    tops.Add(y);
+                }
+            }
+            return names;
+        }
+
+        [Fact]
+        public void FileManagerSavesAndOpensLists()
+        {
+            FileManager files = new FileManager(sink);
+            XMLShoppingList list = files.NewList("Party");
+            Assert.True(files.IsOpen);
+            list.AddListItem(Item("Cake", null), null, "2", "chocolate");
+
+            string file = NewPath("party.lst");
+            files.SaveAs(file);
+            files.Close();
+            Assert.False(files.IsOpen);
+
+            files.OpenList(file);
+            Assert.Equal("Party", files.Name);
+            Assert.Equal("chocolate", files.CurrentList.GetListItemAt(0).Notes);
+
+            File.WriteAllText(file, "not a list");
+            Assert.Null(files.OpenList(file));
+            Assert.False(files.IsOpen);
+        }
+
+        [Fact]
+        public void ThePanelGroupsRowsByCategoryAndSelectsThem()
+        {
+            BaseCategory dairy = new AccessCategory("Dairy");
+            BaseCategory bakery = new AccessCategory("Bakery");
+            XMLShoppingList list = new XMLShoppingList("List");
+            list.AddListItem(Item("Milk", dairy), dairy, "2", "skimmed");
+            list.AddListItem(Item("Candles", null), null, "", "");
+            list.AddListItem(Item("Bread", bakery), bakery, "1", "");
+            RecurringShoppingList weekly = new RecurringShoppingList("Weekly");
+            weekly.AddListItem(Item("Butter", dairy), dairy, "1", "");
+            list.AddRecurringList(weekly);
+
+            Panel panel = new Panel();
+            panel.Sink = sink;
+            panel.List = list;
+            panel.Redraw();
+
+            List<int> tops;
+            Assert.Equal(new[] { "Bread", "Milk", "Butter", "Candles" }, Rows(panel, out tops));
+            Assert.Null(panel.GetListItemAt(40, 1));
+            Assert.IsType<RecurringShoppingListViewItem>(panel.GetListItemAt(40, tops[2]));
+
+            // a click selects one row, a drag selects the rows it surrounds
+            panel.Mouse("down", 40, tops[1] + 2);
+            panel.Mouse("up", 40, tops[1] + 2);
+            Assert.Equal("Milk", panel.SelectedItems.GetListItemAt(0).Name);
+            Assert.Equal(1, panel.SelectedItems.ListItemCount);
+            panel.Mouse("down", 5, tops[1] - 2);
+            panel.Mouse("move", panel.Width - 1, tops[3] - 2);
+            panel.Mouse("up", panel.Width - 1, tops[3] - 2);
+            Assert.Equal(2, panel.SelectedItems.ListItemCount);
+            Assert.Equal("Butter", panel.SelectedItems.GetListItemAt(1).Name);
+
+            // the box before a recurring list's item hides it, and undo shows it again
+            BaseListItem butter = panel.GetListItemAt(40, tops[2]).ListItem;
+            panel.Mouse("down", panel.GetListItemAt(40, tops[2]).Left + 2, tops[2] + 2);
+            Assert.False(butter.Visible);
+            sink.Undo();
+            Assert.True(butter.Visible);
+
+            panel.List = null;
+            panel.Redraw();
+            Assert.Null(panel.GetListItemAt(40, tops[0]));
+            Assert.Equal(0, panel.SelectedItems.ListItemCount);
+        }
+
+        /// <summary>the host with the tabbed view registered as the main window does it</summary>
+        private class SinkListener : IProgressListener
+        {
+            public ShoppingSink Sink;
+            public void SetSink(ShoppingSink s) { Sink = s; }
+            public void MinimumAndMaximumUpdated(int minimum, int maximum) { }
+            public void ValueUpdated(int value) { }
+            public void TextUpdated(string text) { }
+        }
+
+        [Fact]
+        public void AListItemPastedIntoTheViewsIsUndone()
+        {
+            ShoppingHost host = new ShoppingHost();
+            TabbedListView view = new TabbedListView();
+            frmChooseRecurringLists choose = new frmChooseRecurringLists();
+            SinkListener listener = new SinkListener();
+            host.SetMainGraphicsThreadControl(view);
+            host.AddProgressListener(listener);
+            host.AddShoppingListener(view);
+            host.AddShoppingListener(choose);
+            host.AddRecurringListListener(view);
+            host.AddRecurringListListener(choose);
+            host.AddApplicationListener(view);
+            view.SetHost(host);
+            ShoppingSink views = listener.Sink;
+            views.EnableUndoLog();
+
+            XMLShoppingList list = new FileManager(views).NewList("List");
+            views.ListOpened(list, null);
+            XMLShoppingList other = new XMLShoppingList("Other");
+            new ListItemSelectionElement(other.AddListItem(Item("Milk", null), null, "3", "fresh"), false).Copy();
+
+            Serializer.DeserlalizeFromClipboard().Paste(views);
+            Assert.Equal(1, list.ListItemCount);
+            Assert.Equal("fresh", list.GetListItemAt(0).Notes);
+            List<int> tops;
+            Assert.Equal(new[] { "Milk" }, Rows(view.SelectedListView.ShoppingListPanel, out tops));
+            Assert.Equal("Paste", views.UndoDescription);
+            views.Undo();
+            Assert.Equal(0, list.ListItemCount);
+
+            // a renamed recurring list keeps its name in the chooser
+            RecurringShoppingList weekly = new RecurringShoppingList("Weekly");
+            GlobalRecurringListList.AddRecurringList(weekly);
+            views.RecurringListAdded(weekly, null);
+            weekly.Name = "Saturday";
+            views.ListRenamed(weekly, "Weekly", "Saturday", null);
+            Assert.Contains(Find<KryptonCheckBox>(choose), c => c.Text == "Saturday");
+        }
+
+        [Fact]
+        public void TheClipboardReaderNeverThrows()
+        {
+            Clipboard.SetData(Shopping.Central.Core.SelectionElement.CLIPBOARD_FORMAT, "not an element");
+            Assert.Null(Serializer.DeserlalizeFromClipboard());
+            Assert.False(Serializer.DataOnClipboard);
+        }
+
+        private static List<T> Find<T>(Control parent) where T : Control
+        {
+            List<T> found = new List<T>();
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T)
+                    found.Add((T)c);
+                found.AddRange(Find<T>(c));
+            }
+            return found;
+        }
+    }
+}
