@@ -38,6 +38,9 @@ namespace ShoppingApp
         {
             shopping_list_panel = slp;
             shopping_list_panel.ResetPrintData();
+            // Mono's print dialog and preview each leave their own controller on the document,
+            // which would send the next job to the wrong place; every job starts from the plain one.
+            print_doc.PrintController = new StandardPrintController();
             PrintDialog dlg = new PrintDialog();
             dlg.Document = print_doc;
             // Printing happens only on OK, so cancelling sends nothing.
@@ -58,6 +61,7 @@ namespace ShoppingApp
         {
             shopping_list_panel = slp;
             shopping_list_panel.ResetPrintData();
+            print_doc.PrintController = new StandardPrintController();
             try
             {
                 // With no printer chosen, the document prints to the default printer.
@@ -75,6 +79,7 @@ namespace ShoppingApp
         {
             shopping_list_panel = slp;
             shopping_list_panel.ResetPrintData();
+            print_doc.PrintController = new StandardPrintController();
             PrintPreviewDialog print_preview_dlg = new PrintPreviewDialog();
             print_preview_dlg.Document = print_doc;
             print_preview_dlg.ShowIcon = false;

@@ -174,7 +174,8 @@ namespace ShoppingApp
                     float text_width = g.MeasureString(item.Text, item_font).Width;
                     if (!String.IsNullOrEmpty(row.Notes))
                     {
-                        int notes_width = printing ? (int)(width - INDENT - box) : (int)Math.Max(300, text_width);
+                        // GetNotesLines measures in screen pixels, the print column is in points
+                        int notes_width = printing ? (int)((width - INDENT - box) * 96 / 72) : (int)Math.Max(300, text_width);
                         item.Notes = Utils.GetNotesLines(row.Notes, notes_font, notes_width);
                     }
                     item.Height = item_font.GetHeight(g) + item.Notes.Length * notes_font.GetHeight(g);
@@ -435,6 +436,11 @@ namespace ShoppingApp
         {
             if (finished_printing)
                 ResetPrintData();
+
+            // The bounds come in hundredths of an inch. Drawing in points keeps text and lines in
+            // step on every printer surface (Mono's places text wrongly in its default unit).
+            g.PageUnit = GraphicsUnit.Point;
+            bounds = new RectangleF(bounds.X * 0.72f, bounds.Y * 0.72f, bounds.Width * 0.72f, bounds.Height * 0.72f);
 
             int columns = print_columns ? 2 : 1;
             float column_width = (bounds.Width - (columns - 1) * COLUMN_GAP) / columns;
