@@ -31,17 +31,13 @@ namespace ListItUpdater
             // check if updates available locally
             if (!IsLocalUpdateAvailable())
             {
-                // check if ok to check
-                if (OkToCheck())
-                {
-                    GlobalSettings.LastUpdateCheck = DateTime.Now;
-                    GlobalSettings.SaveSettings();
+                GlobalSettings.LastUpdateCheck = DateTime.Now;
+                GlobalSettings.SaveSettings();
 
-                    string[] versions = GetAvailableVersions(version);
-                    if (versions.Length > 0)
-                    {
-                        return true;
-                    }
+                string[] versions = GetAvailableVersions(version);
+                if (versions.Length > 0)
+                {
+                    return true;
                 }
             }
             return false;
@@ -73,8 +69,8 @@ namespace ListItUpdater
                         Stream stream = response.GetResponseStream();
                         if (stream != null)
                         {
-                            StreamReader reader = new StreamReader(stream);
-                            return reader.ReadToEnd();
+                            using (StreamReader reader = new StreamReader(stream))
+                                return reader.ReadToEnd();
                         }
                     }
                 }
