@@ -258,15 +258,18 @@ namespace Shopping.Central.Core
             category = bc;
         }
 
+        /// <summary>
+        /// Its items keep their link with no category, as they come back from the file.
+        /// </summary>
         protected internal override void Remove(ShoppingSink sink)
         {
-            for (int i = GlobalItemCategoryList.ItemCategoryCount - 1; i >= 0; i--)
+            for (int i = 0; i < GlobalItemCategoryList.ItemCategoryCount; i++)
             {
                 BaseItemCategory ic = GlobalItemCategoryList.GetItemCategoryAt(i);
                 if (ic.Category == category)
                 {
-                    GlobalItemCategoryList.RemoveItemCategory(ic);
-                    sink.ItemCategoryDeleted(ic.Item, category, null);
+                    ic.Category = null;
+                    sink.ItemCategoryUpdated(ic.Item, category, null, null);
                 }
             }
             GlobalCategoryList.RemoveCategory(category);

@@ -1,6 +1,7 @@
 /*
- * Asks for the name of a new list. OK accepts a name of 1 to 50 characters after trimming and
- * closes with Result OK; any other way out leaves Result at Cancel.
+ * Asks for the name of a new list, or (through frmRenameList) a new name for a list. OK accepts a
+ * name of 1 to 50 characters after trimming and closes with Result OK; any other way out leaves
+ * Result at Cancel.
  */
 using System;
 using System.Windows.Forms;
@@ -17,12 +18,24 @@ namespace ShoppingApp
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;
 
-        private string list_name = "";
+        private string list_name;
         private DialogResult result = DialogResult.Cancel;
 
         public frmCreateList()
+            : this("", "Create List", "Enter the name of the new list.")
+        {
+        }
+
+        /// <summary>
+        /// Starts from the given name, with its own title and description.
+        /// </summary>
+        protected frmCreateList(string name, string title, string description)
         {
             InitializeComponent();
+            list_name = name;
+            txtListName.Text = name;
+            Text = title;
+            lblDescription.Text = description;
         }
 
         private void InitializeComponent()
@@ -128,7 +141,7 @@ namespace ShoppingApp
         }
 
         /// <summary>
-        /// The trimmed name confirmed with OK; empty until then.
+        /// The trimmed name confirmed with OK; the name it started from until then.
         /// </summary>
         public string ListName
         {

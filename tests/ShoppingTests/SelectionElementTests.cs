@@ -131,11 +131,11 @@ namespace ShoppingTests
         }
 
         [Fact]
-        public void ACategoryIsDeletedWithItsItemLinksAndPastedBackOnce()
+        public void ACategoryIsDeletedFromItsItemsAndPastedBackOnce()
         {
             new CategorySelectionElement(dairy).Delete(sink);
             Assert.Null(GlobalCategoryList.GetCategory("Dairy"));
-            Assert.Null(GlobalItemCategoryList.GetItemCategory(milk));
+            Assert.Null(GlobalItemCategoryList.GetItemCategory(milk).Category);
             Assert.Equal(0, DataFileTests.Count(GlobalSettings.DataFileLocation, "Category"));
 
             sink.Undo();
