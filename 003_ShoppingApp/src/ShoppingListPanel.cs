@@ -35,6 +35,7 @@ namespace ShoppingApp
             public string[] Notes = new string[0];
             public float X;
             public float Y;
+            public float Width;
             public float Height;
         }
 
@@ -100,10 +101,10 @@ namespace ShoppingApp
             float height = 0;
             foreach (Block b in blocks)
             {
-                width = Math.Max(width, b.X + (b.Row != null ? b.Row.Width : 0) + MARGIN);
+                width = Math.Max(width, b.X + b.Width + MARGIN);
                 height = b.Y + b.Height + MARGIN;
             }
-            Size size = new Size((int)width + MARGIN, (int)height + MARGIN);
+            Size size = new Size((int)width, (int)height);
             if (Parent != null)
                 size = new Size(Math.Max(size.Width, Parent.ClientSize.Width), Math.Max(size.Height, Parent.ClientSize.Height));
             Size = size;
@@ -125,7 +126,9 @@ namespace ShoppingApp
             title.Text = list.Name;
             title.Font = title_font;
             title.Color = title_color;
-            title.Height = g.MeasureString(title.Text, title_font).Height + MARGIN;
+            SizeF title_size = g.MeasureString(title.Text, title_font);
+            title.Width = title_size.Width;
+            title.Height = title_size.Height + MARGIN;
             result.Add(title);
 
             List<ShoppingListViewListItem> rows = new List<ShoppingListViewListItem>();
@@ -158,7 +161,9 @@ namespace ShoppingApp
                 heading.Text = category == null ? GlobalSettings.MISC : category.Name;
                 heading.Font = category_font;
                 heading.Color = category_color;
-                heading.Height = g.MeasureString(heading.Text, category_font).Height;
+                SizeF heading_size = g.MeasureString(heading.Text, category_font);
+                heading.Width = heading_size.Width;
+                heading.Height = heading_size.Height;
                 result.Add(heading);
 
                 foreach (ShoppingListViewListItem row in rows)
@@ -181,7 +186,8 @@ namespace ShoppingApp
                     item.Height = item_font.GetHeight(g) + item.Notes.Length * notes_font.GetHeight(g);
                     foreach (string line in item.Notes)
                         text_width = Math.Max(text_width, g.MeasureString(line, notes_font).Width);
-                    row.Width = (int)(text_width + (printing ? 0 : box));
+                    item.Width = text_width + (printing ? 0 : box);
+                    row.Width = (int)item.Width;
                     row.Height = (int)item.Height;
                     result.Add(item);
                 }
