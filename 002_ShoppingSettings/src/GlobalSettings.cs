@@ -368,16 +368,16 @@ namespace Shopping.Settings
             XmlNode fontNameElement = fontElement.SelectSingleNode("name");
             fontName = fontNameElement.InnerText;
             
+            FontStyle style = FontStyle.Regular;
             if(bold)
-                font = new Font(fontName, size, FontStyle.Bold);
-            else if(italic)
-                font = new Font(fontName, size, FontStyle.Italic);
-            else if(underline)
-                font = new Font(fontName, size, FontStyle.Underline);
-            else if(strikeout)
-                font = new Font(fontName, size, FontStyle.Strikeout);
-            else
-                font = new Font(fontName, size, FontStyle.Regular);
+                style |= FontStyle.Bold;
+            if(italic)
+                style |= FontStyle.Italic;
+            if(underline)
+                style |= FontStyle.Underline;
+            if(strikeout)
+                style |= FontStyle.Strikeout;
+            font = new Font(fontName, size, style);
         }
 
         public static void SaveSettings()

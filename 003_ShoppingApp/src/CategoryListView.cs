@@ -458,7 +458,7 @@ namespace ShoppingApp
                                     // The old name is saved before the category is changed, so the
                                     // hub can be told both the old and the new name.
                                     string oldName = bc.Name;
-                                    bc.Name = e.Label;
+                                    bc.Name = newName;
                                     sink.CategoryRenamed(bc, oldName, newName, this);
                                     // The list is sorted in ascending order, but changing an
                                     // item's text does not place it again, so the list is

@@ -102,14 +102,15 @@ namespace ShoppingApp
         }
         /// <summary>
         /// Enter adds the typed text to the open shopping list, first creating a global item with
-        /// no category when no item has that name. Empty or all-blank input does nothing.
+        /// no category when no item has that name. Empty or all-blank input, or no open list,
+        /// does nothing.
         /// </summary>
         private void txtQuery_KeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
                 string text = this.txtQuery.Text.Trim();
-                if (text.Length > 0)
+                if (text.Length > 0 && this.currentList != null)
                 {
                     // Groups the possible item creation and the list addition together as one
                     // event group on the sink.
@@ -222,12 +223,12 @@ namespace ShoppingApp
             this.sink.SelectionElementSelected(null, null);
         }
         /// <summary>
-        /// Runs on every keystroke in the query box; PopulateItems rebuilds only when the number of
-        /// matches has changed.
+        /// Runs on every keystroke in the query box and rebuilds the rows for the new query, since
+        /// another query can match as many items as the last one.
         /// </summary>
         private void txtName_TextChanged(object sender, EventArgs e)
         {
-            PopulateItems(this.txtQuery.Text);
+            PopulateItems(this.txtQuery.Text, false);
         }
         private void lblSearch_Click(object sender, EventArgs e)
         {
@@ -376,7 +377,7 @@ namespace ShoppingApp
                         this.currentRecurringList, i, ic.Category, GlobalSettings.DefaultListItemQuantity,
                         "");
                     this.currentRecurringList.AddListItem(rlic);
-                    this.sink.GeneralListItemAdded(rlic, this.currentRecurringList, 
+                    this.sink.RecurringListItemAdded(rlic, this.currentRecurringList, 
                         0, this);
                 }
             }
@@ -560,7 +561,7 @@ namespace ShoppingApp
                             this.currentRecurringList, i, ic.Category, 
                             GlobalSettings.DefaultListItemQuantity, "");
                         this.currentRecurringList.AddListItem(rlic);
-                        this.sink.GeneralListItemAdded(rlic, this.currentRecurringList,
+                        this.sink.RecurringListItemAdded(rlic, this.currentRecurringList,
                             0, this);
                     }
                 }

@@ -791,9 +791,9 @@ namespace ShoppingApp {
         /// <summary>
         /// In edit mode, Delete removes the selection in the same way as Remove. Ctrl+A marks every
         /// item, the list's own and those of included recurring lists, as selected and publishes
-        /// them as one group. Escape clears Selected on all of them without notifying the sink. The
-        /// paging reset after these runs regardless of ReadOnly, so releasing a paging key always
-        /// stops the timer.
+        /// them as one group. Escape clears Selected on all of them and publishes the empty
+        /// selection. The paging reset after these runs regardless of ReadOnly, so releasing a
+        /// paging key always stops the timer.
         /// </summary>
         private void shopping_list_panel_KeyUp(object sender, KeyEventArgs e) {
             if (!ReadOnly) {
@@ -853,6 +853,7 @@ namespace ShoppingApp {
                         // Deselection also works on the items directly and needs the same redraw
                         // to appear.
                         shopping_list_panel.Redraw();
+                        SelectDeleteElements();
                     }
                 }
             }
@@ -1395,7 +1396,14 @@ namespace ShoppingApp {
             mnuListRenameList.Enabled = false;
         }
 
+        /// <summary>
+        /// A renamed recurring list renames the shown list's own copy of it too, since that copy's
+        /// name is what the list file saves and matches on when it is opened again.
+        /// </summary>
         public void ListRenamed(Shopping.Structures.BaseShoppingList list, string oldName, string newName) {
+            if (shopping_list_panel.List != null && shopping_list_panel.List.GetRecurringList(list) != null) {
+                shopping_list_panel.List.GetRecurringList(list).Name = newName;
+            }
             shopping_list_panel.Redraw();
         }
 

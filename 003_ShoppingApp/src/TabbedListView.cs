@@ -384,6 +384,7 @@ namespace ShoppingApp {
 					GlobalRecurringListList.RemoveRecurringList(list);
 					sink.RecurringListDeleted(list, null);
 					recurring_list_view.ListClosed(list);
+					sink.RecurringListSelected(null, this);
 				}
 			}
 		}

@@ -212,7 +212,7 @@ namespace ShoppingApp
                                     else if (this.selected_tab == ListTab.RecurringLists)
                                     {
                                         BaseListItem li = this.selectedRecurringList.AddListItem(b, GlobalCategoryList.GetCategory(this.cboCategories.Text), this.txtQuantity.Text, this.rtbNotes.Text);
-                                        this.sink.ListItemAdded(li, this.selectedRecurringList, this.selectedRecurringList.ListItemCount, this);
+                                        this.sink.RecurringListItemAdded(li, this.selectedRecurringList, this.selectedRecurringList.ListItemCount, this);
                                     }
 
                                     // The group is closed before FileChanged, so the file change

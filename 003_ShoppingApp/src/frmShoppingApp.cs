@@ -646,8 +646,10 @@ namespace ShoppingApp
             kscMain.SplitterDistance = GlobalSettings.MainSplitterPos;
             kscLeft.SplitterDistance = GlobalSettings.LeftSplitterPos;
 
-            // Either reopens the newest recent file or starts a fresh dated list.
-            OpenDefaultList();
+            // Unless a list given on the command line is already open, either reopens the newest
+            // recent file or starts a fresh dated list.
+            if (!file_manager.IsOpen)
+                OpenDefaultList();
         }
 
         // Window Location and Size Events

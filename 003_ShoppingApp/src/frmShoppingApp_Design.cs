@@ -1147,8 +1147,8 @@ namespace ShoppingApp
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(745, 326);
-            this.Controls.Add(this.stsMain);
             this.Controls.Add(this.spcToolbarMain);
+            this.Controls.Add(this.stsMain);
             this.Controls.Add(this.mnuMain);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MainMenuStrip = this.mnuMain;

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using Shopping.Central.Core;
+using Shopping.Settings;
 using Shopping.Structures;
 using ShoppingApp;
 using Xunit;
@@ -160,13 +162,135 @@ namespace ShoppingTests
             views.Undo();
             Assert.Equal(0, list.ListItemCount);
 
-            // a renamed recurring list keeps its name in the chooser
+            // a renamed recurring list keeps its name in the chooser and in the open list's own
+            // copy of it, whose name the list file saves
             RecurringShoppingList weekly = new RecurringShoppingList("Weekly");
             GlobalRecurringListList.AddRecurringList(weekly);
             views.RecurringListAdded(weekly, null);
+            list.AddRecurringList(weekly);
             weekly.Name = "Saturday";
             views.ListRenamed(weekly, "Weekly", "Saturday", null);
             Assert.Contains(Find<KryptonCheckBox>(choose), c => c.Text == "Saturday");
+            Assert.Equal("Saturday", list.GetRecurringList(weekly).Name);
+        }
+
+        /// <summary>a saved list file of the named items, which the data file holds too</summary>
+        private string SavedList(string name, params string[] items)
+        {
+            FileManager files = new FileManager(sink);
+            XMLShoppingList list = files.NewList(name);
+            foreach (string item in items)
+                list.AddListItem(new AccessItem(item), null, "1", "");
+            string file = NewPath(name + ".lst");
+            files.SaveAs(file);
+            return file;
+        }
+
+        /// <summary>the main window as Program starts it with a list file; it loads the data file itself</summary>
+        private static frmShoppingApp Start(string file)
+        {
+            ClearGlobalLists();
+            GlobalSettings.SaveSettings();
+            frmShoppingApp window = new frmShoppingApp();
+            window.ExternalOpen(file);
+            window.Show();
+            return window;
+        }
+
+        private static T Named<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        private static BaseShoppingList ShownList(frmShoppingApp window)
+        {
+            return Named<ShoppingListView>(window, "shopping_list_view").ShoppingListPanel.List;
+        }
+
+        private static void KeyUp(Control control, Keys keys)
+        {
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(control, new object[] { new KeyEventArgs(keys) });
+        }
+
+        private static void Menu(frmShoppingApp window, string menu, string name)
+        {
+            ((ToolStripMenuItem)window.MainMenuStrip.Items[menu]).DropDownItems[name].PerformClick();
+        }
+
+        [Fact]
+        public void TheWindowShowsTheListItWasStartedWith()
+        {
+            GlobalSettings.LoadRecentFile = false;
+            using (frmShoppingApp window = Start(SavedList("Party")))
+                Assert.Equal("Party", ShownList(window).Name);
+        }
+
+        [Fact]
+        public void TheItemsPanelFiltersAndAddsTypedItemsToTheOpenList()
+        {
+            using (frmShoppingApp window = Start(SavedList("Week")))
+            {
+                TextBox query = Named<TextBox>(window, "txtQuery");
+                ListView items = Named<ListView>(window, "lsvItems");
+                foreach (string name in new[] { "Apples", "Bread" })
+                {
+                    query.Text = name;
+                    KeyUp(query, Keys.Return);
+                }
+                Assert.Equal(2, ShownList(window).ListItemCount);
+
+                // a query that matches as many items as the last one still shows its own
+                query.Text = "apples";
+                Assert.Equal("Apples", items.Items[0].Text);
+                query.Text = "bread";
+                Assert.Equal("Bread", items.Items[0].Text);
+
+                // with no list open, Enter adds nothing
+                Menu(window, "mnuFile", "mnuFileClose");
+                query.Text = "Cherries";
+                KeyUp(query, Keys.Return);
+                Assert.Null(GlobalItemList.GetItem("Cherries"));
+            }
+        }
+
+        [Fact]
+        public void AnItemAddedToAChosenRecurringListReachesTheOpenList()
+        {
+            new AccessItem("Soap");
+            FileManager files = new FileManager(sink);
+            files.NewList("Week").AddRecurringList(new RecurringShoppingList("Cleaning"));
+            string file = NewPath("week.lst");
+            files.SaveAs(file);
+            using (frmShoppingApp window = Start(file))
+            {
+                Named<TabbedListView>(window, "tabbed_list_view").SelectRecurringLists();
+                TreeView lists = Named<TreeView>(window, "trvLists");
+                lists.SelectedNode = lists.Nodes[0];
+                ListView items = Named<ListView>(window, "lsvItems");
+                items.Items[0].Selected = true;
+                items.ContextMenuStrip.Items["mnuAddItem"].PerformClick();
+
+                BaseShoppingList cleaning = GlobalRecurringListList.GetRecurringListAt(0);
+                Assert.Equal("Soap", ShownList(window).GetRecurringList(cleaning).GetListItemAt(0).Name);
+            }
+        }
+
+        [Fact]
+        public void DeleteActsOnTheSelectionThatEscapeClears()
+        {
+            using (frmShoppingApp window = Start(SavedList("Week", "Apples", "Bread")))
+            {
+                ShoppingListPanel panel = Named<ShoppingListView>(window, "shopping_list_view").ShoppingListPanel;
+                KeyUp(panel, Keys.Control | Keys.A);
+                KeyUp(panel, Keys.Escape);
+                Menu(window, "mnuEdit", "mnuEditDelete");
+                Assert.Equal(2, ShownList(window).ListItemCount);
+
+                KeyUp(panel, Keys.Control | Keys.A);
+                Menu(window, "mnuEdit", "mnuEditDelete");
+                Assert.Equal(0, ShownList(window).ListItemCount);
+            }
         }
 
         [Fact]

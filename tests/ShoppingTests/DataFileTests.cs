@@ -52,6 +52,11 @@ namespace ShoppingTests
             Execute(file, "DROP TABLE ItemBarcode");
             Assert.False(DataFileValidator.IsDataFileValid(file));
 
+            file = NewPath("lists.dat");
+            DataFileValidator.CreateDataFile(file);
+            Execute(file, "DROP TABLE RecurringShoppingList");
+            Assert.False(DataFileValidator.IsDataFileValid(file));
+
             file = NewPath("column.dat");
             DataFileValidator.CreateDataFile(file);
             Execute(file, "DROP TABLE Item");

@@ -10,7 +10,7 @@ namespace ShoppingTests
         public void SavedSettingsAreReadBack()
         {
             string family = FontFamily.GenericSerif.Name;
-            GlobalSettings.TitleFont = new Font(family, 20, FontStyle.Bold);
+            GlobalSettings.TitleFont = new Font(family, 20, FontStyle.Bold | FontStyle.Italic);
             GlobalSettings.NotesFont = new Font(family, 9, FontStyle.Italic);
             GlobalSettings.CategoryColor = Color.FromArgb(10, 20, 30);
             GlobalSettings.PromptOnClose = false;
@@ -35,6 +35,7 @@ namespace ShoppingTests
             Assert.Equal(family, GlobalSettings.TitleFont.Name);
             Assert.Equal(20, GlobalSettings.TitleFont.Size);
             Assert.True(GlobalSettings.TitleFont.Bold);
+            Assert.True(GlobalSettings.TitleFont.Italic);
             Assert.True(GlobalSettings.NotesFont.Italic);
             Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), GlobalSettings.CategoryColor.ToArgb());
             Assert.False(GlobalSettings.PromptOnClose);

@@ -133,10 +133,10 @@ namespace Shopping.MiscUtils
 			// this is the DateTime column
 			ExpectedColumn eclListDateCreated = new ExpectedColumn("DateCreated");
 			eclListDateCreated.AddColumnData("ORDINAL_POSITION", "3");
-			eclListDateCreated.AddColumnData("DATA_TYPE", "70");
+			eclListDateCreated.AddColumnData("DATA_TYPE", "7");
 			ecurlist.AddColumn(eclListDateCreated);
 
-			expectedTables.Add(eitemCategory);
+			expectedTables.Add(ecurlist);
 
 			// look at db structure
 			try
