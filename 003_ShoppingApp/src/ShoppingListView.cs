@@ -1401,8 +1401,11 @@ namespace ShoppingApp {
         /// name is what the list file saves and matches on when it is opened again.
         /// </summary>
         public void ListRenamed(Shopping.Structures.BaseShoppingList list, string oldName, string newName) {
-            if (shopping_list_panel.List != null && shopping_list_panel.List.GetRecurringList(list) != null) {
-                shopping_list_panel.List.GetRecurringList(list).Name = newName;
+            if (shopping_list_panel.List != null) {
+                BaseShoppingList related_recurring_list = shopping_list_panel.List.GetRecurringList(list);
+                if (related_recurring_list != null) {
+                    related_recurring_list.Name = newName;
+                }
             }
             shopping_list_panel.Redraw();
         }
