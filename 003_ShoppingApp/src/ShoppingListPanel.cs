@@ -225,6 +225,16 @@ namespace ShoppingApp
             return String.Compare(a.Name, b.Name, StringComparison.CurrentCultureIgnoreCase);
         }
 
+        /// <summary>
+        /// The panel covers at least its parent's client area, so a resized parent lays it out again.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent != null)
+                Parent.Resize += delegate { Redraw(); };
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

@@ -14,6 +14,8 @@ namespace ShoppingApp
 
         public ShoppingStatusStrip()
         {
+            // keeps its designer height whether or not it shows text, so the panels above stay put
+            AutoSize = false;
             lblText = new ToolStripStatusLabel();
             lblText.Spring = true;
             lblText.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;

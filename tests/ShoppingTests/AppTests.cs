@@ -223,7 +223,13 @@ namespace ShoppingTests
         {
             GlobalSettings.LoadRecentFile = false;
             using (frmShoppingApp window = Start(SavedList("Party")))
+            {
                 Assert.Equal("Party", ShownList(window).Name);
+
+                // the panel covers the whole view, so clicks anywhere in it reach the list
+                ShoppingListView view = Named<ShoppingListView>(window, "shopping_list_view");
+                Assert.True(view.ShoppingListPanel.Width >= view.ClientSize.Width && view.ShoppingListPanel.Height >= view.ClientSize.Height);
+            }
         }
 
         [Fact]
