@@ -143,7 +143,7 @@ namespace Shopping.Central.Core
                 for (int k = 0; k < item.BarcodeCount; k++)
                 {
                     string b = item.GetBarcodeAt(k);
-                    if (b.ToLower().Contains(barcode.ToLower().Trim()))
+                    if (b.ToLower().Equals(barcode.ToLower().Trim()))
                     {
                         return item;
                     }

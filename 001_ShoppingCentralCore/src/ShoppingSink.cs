@@ -63,6 +63,9 @@ namespace Shopping.Central.Core
         /// <summary>subset of undo events</summary>
         private EventGroup event_group;
 
+        /// <summary>the open groups around event_group, innermost on top</summary>
+        private Stack<EventGroup> outer_event_groups;
+
         /// <summary>are we logging undo information</summary>
         private bool enable_undo_log;
 
@@ -91,6 +94,7 @@ namespace Shopping.Central.Core
             undo_stack = new Stack<Event>();
             redo_stack = new Stack<Event>();
             event_group = null;
+            outer_event_groups = new Stack<EventGroup>();
             enable_undo_log = false;
             clearUndoPoint = -1;
         }
@@ -123,7 +127,7 @@ namespace Shopping.Central.Core
                 {
                     EventGroup tempEventGroup = new EventGroup(this, name);
                     event_group.AddEvent(tempEventGroup);
-                    undo_stack.Push(event_group);
+                    outer_event_groups.Push(event_group);
                     event_group = tempEventGroup;
                     UpdateUndoRedoStatus(null);
                 }
@@ -150,11 +154,19 @@ namespace Shopping.Central.Core
             }
             else if (enable_undo_log)
             {
-                if (event_group != null)
+                if (outer_event_groups.Count > 0)
                 {
-                    undo_stack.Push(event_group);
+                    // an inner group closes into the group around it
+                    event_group = outer_event_groups.Pop();
                 }
-                event_group = null;
+                else
+                {
+                    if (event_group != null)
+                    {
+                        undo_stack.Push(event_group);
+                    }
+                    event_group = null;
+                }
                 UpdateUndoRedoStatus(null);
                 foreach (IApplicationListener rll in application_listeners)
                 {

@@ -336,7 +336,7 @@ namespace Shopping.Central.Core
 
         public override void Redo()
         {
-            list_item.List.AddListItem(list_item);
+            list_item.List.InsertListItem(list_item, index);
             list_item.RecreateMe();
             for (int i = 0; i < sink.ShoppingListenerCount; i++)
             {

@@ -64,6 +64,7 @@ namespace Shopping.Settings
             OLD_ITEM_FONT = ItemFont;
             OLD_NOTES_FONT = NotesFont;
             OLD_DEFAULT_LIST_ITEM_QUANTITY = DefaultListItemQuantity;
+            OLD_DEFAULT_LIST_ITEM_CATEGORY = DefaultListItemCategory;
             OLD_PRINT_CHECKBOXES = PrintCheckboxes;
             OLD_PRINT_COLUMNS = PrintColumns;
             OLD_AUTOMATIC_UPDATE_CHECKING = AutomaticUpdateChecking;
@@ -86,6 +87,7 @@ namespace Shopping.Settings
             ItemFont = OLD_ITEM_FONT;
             NotesFont = OLD_NOTES_FONT;
             DefaultListItemQuantity = OLD_DEFAULT_LIST_ITEM_QUANTITY;
+            DefaultListItemCategory = OLD_DEFAULT_LIST_ITEM_CATEGORY;
             PrintCheckboxes = OLD_PRINT_CHECKBOXES;
             PrintColumns = OLD_PRINT_COLUMNS;
             AutomaticUpdateChecking = OLD_AUTOMATIC_UPDATE_CHECKING;
@@ -158,7 +160,10 @@ namespace Shopping.Settings
 
                     // Load the List Style Settings
                     XmlNode listStyleElement = settingsElement.SelectSingleNode("//listStyle");
-                    LoadListStyle(listStyleElement);
+                    if (listStyleElement != null)
+                    {
+                        LoadListStyle(listStyleElement);
+                    }
 
 #region LIST_ITEM_SETTINGS
 
@@ -795,6 +800,7 @@ namespace Shopping.Settings
         public const string MISC = "Miscellaneous";
 
         private static string OLD_DEFAULT_LIST_ITEM_QUANTITY = DefaultListItemQuantity;
+        private static string OLD_DEFAULT_LIST_ITEM_CATEGORY = DefaultListItemCategory;
 
         public static string DefaultListItemQuantity
         {

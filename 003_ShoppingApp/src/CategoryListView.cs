@@ -792,6 +792,8 @@ namespace ShoppingApp
             {
                 components.Dispose();
             }
+            // Application.Idle is static and would keep calling into the disposed control.
+            Application.Idle -= new EventHandler(Application_Idle);
             base.Dispose(disposing);
         }
 

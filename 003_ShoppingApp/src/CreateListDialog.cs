@@ -9,12 +9,13 @@ namespace ShoppingApp {
         private static string list_name = "";
 
         public static DialogResult Show() {
-            frmCreateList info = new frmCreateList();
-            info.ShowDialog();
+            using (frmCreateList info = new frmCreateList()) {
+                info.ShowDialog();
 
-            list_name = info.ListName;
+                list_name = info.ListName;
 
-            return info.Result;
+                return info.Result;
+            }
         }
 
         public static string ListName {

@@ -16,6 +16,7 @@ namespace ShoppingApp
             {
                 components.Dispose();
             }
+            Application.Idle -= (Application_Idle);
             base.Dispose(disposing);
         }
 

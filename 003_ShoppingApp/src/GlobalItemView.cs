@@ -394,6 +394,7 @@ namespace ShoppingApp
             {
                 frmItemBarcodes f = new frmItemBarcodes(item, this.sink);
                 f.ShowDialog();
+                f.Dispose();
             }
         }
         private void mnuDeleteItem_Click(object sender, EventArgs e)
@@ -473,6 +474,7 @@ namespace ShoppingApp
             frmCreateItem f = new frmCreateItem();
             f.SetSink(this.sink);
             f.ShowDialog();
+            f.Dispose();
         }
 
         /// <summary>

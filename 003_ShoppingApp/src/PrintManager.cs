@@ -86,6 +86,7 @@ namespace ShoppingApp
 
             // The preview draws its pages through the same PrintPage handler.
             print_preview_dlg.ShowDialog();
+            print_preview_dlg.Dispose();
         }
 
         public void PageSetup()

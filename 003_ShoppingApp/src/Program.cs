@@ -55,7 +55,8 @@ namespace ShoppingApp
             // Every launch, including a second one that only forwards its arguments, runs the
             // steps above before reaching Run.
             try {
-                appInstance.Run(args);
+                // The flag is no file, so it is not handed on with the arguments.
+                appInstance.Run(Array.FindAll(args, arg => !"noupdateinstall".StartsWith(arg)));
             }
             catch (NoStartupFormException) {
                 // No main form was created (i.e. updates are being installed)

@@ -10,11 +10,13 @@ namespace ShoppingApp
     {
         public static DialogResult Show(string n)
         {
-            frmRenameList form = new frmRenameList(n);
-            form.ShowDialog();
+            using (frmRenameList form = new frmRenameList(n))
+            {
+                form.ShowDialog();
 
-            list_name = form.ListName;
-            return form.Result;
+                list_name = form.ListName;
+                return form.Result;
+            }
         }
 
         public static string ListName

@@ -101,12 +101,13 @@ namespace ShoppingApp {
 
         /// <summary>
         /// Releases the timer and the context menus that InitializeComponent registered in
-        /// components, then the base control's resources.
+        /// components, leaves Application.Idle, then releases the base control's resources.
         /// </summary>
         protected override void Dispose(bool disposing) {
             if (disposing && components != null) {
                 components.Dispose();
             }
+            Application.Idle -= new EventHandler(Application_Idle);
             base.Dispose(disposing);
         }
 
@@ -380,8 +381,8 @@ namespace ShoppingApp {
             shopping_list_panel.ReadOnly = false;
             pagingDown = false;
             pagingUp = false;
-            // Application.Idle is a static event, so this handler runs on every idle pass for as
-            // long as the subscription stays, and it keeps this control reachable.
+            // Application.Idle is a static event, so this handler runs on every idle pass and
+            // keeps this control reachable until Dispose removes it.
             Application.Idle += new EventHandler(Application_Idle);
             status_text_store = new StatusTextStore();
             StoreStatusMessages();
@@ -1023,7 +1024,7 @@ namespace ShoppingApp {
         private void shopping_list_panel_DoubleClick(object sender, EventArgs e) {
             // Uses the position stored by MouseMove, because DoubleClick carries no coordinates.
             ShoppingListViewListItem listitem = shopping_list_panel.GetListItemAt(mouseX, mouseY);
-            if (listitem != null) {
+            if (listitem != null && !ReadOnly) {
                 frmListItemEditor frm = new frmListItemEditor(sink, null);
                 frm.ShowDialog(listitem.ListItem);
                 // ShowDialog is modal, so this redraw runs after the editor closes and shows any
@@ -1081,7 +1082,8 @@ namespace ShoppingApp {
 
         /// <summary>
         /// Each bar is enabled only when the panel exceeds the control in that direction. A
-        /// disabled vertical bar sends the panel back to the top through ScrollToBottom. The range
+        /// disabled vertical bar sends the panel back to the top through ScrollToBottom, and a
+        /// disabled horizontal bar sends it back to the left edge. The range
         /// is the overflow plus the other bar's thickness, so the last rows are not hidden behind
         /// it. LargeChange is then added to Maximum because a user can only drag Value to Maximum
         /// minus LargeChange plus one. Example: panel height 1000, control height 400 and a
@@ -1093,6 +1095,9 @@ namespace ShoppingApp {
             horizontal_scroll_bar.Enabled = shopping_list_panel.Width > this.Width;
             if (!vertical_scroll_bar.Enabled) {
                 ScrollToBottom();
+            }
+            if (!horizontal_scroll_bar.Enabled) {
+                shopping_list_panel.Left = 0;
             }
 
             vertical_scroll_bar.Minimum = 0;
@@ -1135,16 +1140,15 @@ namespace ShoppingApp {
         }
 
         /// <summary>
-        /// Looks only at the first format the data offers. A BaseItem list is passed to HandleDrop
-        /// on a new thread, so the drop returns at once. A BaseCategory list is accepted by
-        /// DragEnter but does nothing here.
+        /// Looks only at the first format the data offers. A BaseItem list is posted to HandleDrop
+        /// on this control's thread, which owns the panel and its list, so the drop returns at
+        /// once. A BaseCategory list is accepted by DragEnter but does nothing here.
         /// </summary>
         private void HandleDragDrop(DragEventArgs e) {
             if (e.Data.GetFormats()[0].Equals(typeof(List<BaseItem>).FullName)) {
                 List<BaseItem> items = e.Data.GetData(typeof(List<BaseItem>).FullName) as List<BaseItem>;
-                System.Threading.Thread addThread = new System.Threading.Thread(HandleDrop);
-                addThread.Start(items);
-                // This redraw runs at once, before the worker has added anything; HandleDrop
+                BeginInvoke(new System.Threading.ParameterizedThreadStart(HandleDrop), items);
+                // This redraw runs at once, before HandleDrop has added anything; HandleDrop
                 // redraws again when it finishes.
                 shopping_list_panel.Redraw();
             } else if (e.Data.GetFormats()[0].Equals(typeof(List<BaseCategory>).FullName)) {
@@ -1159,7 +1163,7 @@ namespace ShoppingApp {
         /// </summary>
         private void HandleDrop(object obj) {
             List<BaseItem> items = obj as List<BaseItem>;
-            // The check is made once; if no list is shown when the worker starts, nothing is added
+            // The check is made once; if no list is shown when HandleDrop runs, nothing is added
             // and no progress is reported.
             if (null != shopping_list_panel.List) {
                 sink.StartEventGroup("Item Addition");
@@ -1188,9 +1192,9 @@ namespace ShoppingApp {
 
         /// <summary>
         /// Creates the item with the default quantity from GlobalSettings and empty notes. When
-        /// AutoSave is on, it calls CreateMe on the list after each addition. It reports index 0
-        /// with this view as source, and it is virtual so subclasses can place dropped items
-        /// differently.
+        /// AutoSave is on, it calls CreateMe on the list after each addition. It reports the index
+        /// the item has after adding with this view as source, and it is virtual so subclasses can
+        /// place dropped items differently.
         /// </summary>
         protected virtual void DropListItem(BaseItem item, BaseCategory category) {
             XMLListItem listitem = new XMLListItem(shopping_list_panel.List, item, category, GlobalSettings.DefaultListItemQuantity, "");
@@ -1198,7 +1202,7 @@ namespace ShoppingApp {
             if (GlobalSettings.AutoSave) {
                 shopping_list_panel.List.CreateMe();
             }
-            sink.ListItemAdded(listitem, shopping_list_panel.List, 0, this); 
+            sink.ListItemAdded(listitem, shopping_list_panel.List, shopping_list_panel.List.IndexOf(listitem), this);
         }
         #endregion
 

@@ -360,6 +360,7 @@ namespace ShoppingApp {
 				sink.RecurringListAdded(list, this);
 				AddRecurringList(list);
 			}
+			create_list.Dispose();
 		}
 
 		private void tsbCreateList_Click(object sender, EventArgs e) {

@@ -110,12 +110,13 @@ namespace ShoppingApp
         /// <summary>
         /// Checks the fields in a fixed order: name not blank, then name, category, barcode and
         /// quantity each at most 50 characters after trimming. Only the first failure is reported,
-        /// in a message box, and notes have no limit. With neither target list set the click does
-        /// nothing and shows no message.
+        /// in a message box, and notes have no limit. With no list set for the selected tab the
+        /// click does nothing and shows no message.
         /// </summary>
         private void btnNext_Click(object sender, EventArgs e)
         {
-            if (this.selectedList != null || this.selectedRecurringList != null)
+            if ((this.selected_tab == ListTab.ShoppingList && this.selectedList != null) ||
+                (this.selected_tab == ListTab.RecurringLists && this.selectedRecurringList != null))
             {
                 if (this.ddlName.Text.Trim().Length > 0)
                 {
@@ -499,9 +500,9 @@ namespace ShoppingApp
 
         public void CategoryRenamed(BaseCategory bc, string oldName, string newName)
         {
-            // Removes the entry equal to the old name string and adds the category object back;
-            // where it lands follows the box's current Sorted setting.
-            this.cboCategories.Items.Remove(oldName);
+            // Removes the category object, which the box holds, and adds it back under its new
+            // name; where it lands follows the box's current Sorted setting.
+            this.cboCategories.Items.Remove(bc);
             this.cboCategories.Items.Add(bc);
         }
 

@@ -305,9 +305,9 @@ namespace ShoppingApp
                     BaseShoppingList list2 = currentList.GetRecurringListAt(i);
                     if (list2.Equals(list))
                     {
-                        currentList.RemoveRecurringList(list2);
-
                         BaseShoppingList list3 = currentList.GetRecurringList(list2);
+
+                        currentList.RemoveRecurringList(list2);
 
                         sink.RecurringListRemovedFromList(currentList, list2, list3, this);
 

@@ -604,6 +604,7 @@ namespace ShoppingApp
 						lstBarcodes.Items.Remove(s);
 
 					btnRemoveBarcode.Enabled = lstBarcodes.Items.Count > 0;
+					has_changed = true;
 				}
 			}
 			else

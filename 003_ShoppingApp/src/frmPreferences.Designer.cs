@@ -750,8 +750,8 @@ namespace ShoppingApp
             {
                 this.fbrDefaultLocation.SelectedPath = GlobalSettings.DefaultSaveFolder;
             }
-            this.fbrDefaultLocation.ShowDialog();
-            this.txtLocation.Text = this.fbrDefaultLocation.SelectedPath;
+            if (this.fbrDefaultLocation.ShowDialog() == DialogResult.OK)
+                this.txtLocation.Text = this.fbrDefaultLocation.SelectedPath;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

@@ -947,9 +947,9 @@ namespace ShoppingApp
             }
 
             // With AutoSave on, saving happens without the user, so the manual Save commands are
-            // disabled; with it off they are enabled.
-            mnuFileSave.Enabled = !GlobalSettings.AutoSave;
-            tsbSave.Enabled = !GlobalSettings.AutoSave;
+            // disabled; with it off they are enabled while a list is open.
+            mnuFileSave.Enabled = !GlobalSettings.AutoSave && file_manager.IsOpen;
+            tsbSave.Enabled = !GlobalSettings.AutoSave && file_manager.IsOpen;
 
             // recent_file_list is created after the first preferences update in Initialise, so the
             // length change and menu rebuild apply only once it exists.
@@ -1242,7 +1242,7 @@ namespace ShoppingApp
                     str.Append("\r\n\r\n");
                 }
 
-                using (FileStream fs = File.Create("C:\\Temp\\list.txt"))
+                using (FileStream fs = File.Create(Path.Combine(Path.GetTempPath(), "list.txt")))
                 {
                     using (StreamWriter sw = new StreamWriter(fs))
                     {
@@ -1250,7 +1250,7 @@ namespace ShoppingApp
                         sw.Close();
                         fs.Close();
 
-                        System.Diagnostics.Process.Start("C:\\Temp\\list.txt");
+                        System.Diagnostics.Process.Start(Path.Combine(Path.GetTempPath(), "list.txt"));
                     }
                 }
             }
@@ -1564,15 +1564,15 @@ namespace ShoppingApp
         }
 
         /// <summary>
-        /// All the closing work runs only when validate is true and ValidateOpenList agrees. The
-        /// close is announced while file_manager still holds the list; then the undo history is
-        /// cleared and the file manager is closed.
+        /// With validate true the closing work runs only when ValidateOpenList agrees; with it
+        /// false the caller has already asked. The close is announced while file_manager still
+        /// holds the list; then the undo history is cleared and the file manager is closed.
         /// </summary>
         private void CloseShoppingList(bool validate)
         {
             if (file_manager.CurrentList != null)
             {
-                if (validate && ValidateOpenList())
+                if (!validate || ValidateOpenList())
                 {
                     sink.ListClosed(file_manager.CurrentList, this);
                     sink.ClearUndoRedo();

@@ -115,7 +115,10 @@ namespace ListItUpdater
                             if (nextVersion != null)
                             {
                                 string updateLocation = GetUpdateLocation(nextVersion.Value);
-                                versions.Add(updateLocation);
+                                if (updateLocation.Length > 0)
+                                {
+                                    versions.Add(updateLocation);
+                                }
 
                                 if (nextUpdate.Attributes["stop"] != null)
                                 {

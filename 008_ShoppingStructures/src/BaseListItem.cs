@@ -408,6 +408,15 @@ namespace Shopping.Structures
 		private System.Data.OleDb.OleDbConnection conn = AccessConnection.Connection;
 
 		/// <summary>
+		/// A copy read back from the clipboard gets the connection that the field has at creation.
+		/// </summary>
+		[System.Runtime.Serialization.OnDeserialized]
+		private void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
+		{
+			conn = AccessConnection.Connection;
+		}
+
+		/// <summary>
 		/// Creates new list item from already existing data
 		/// </summary>
 		/// <param name="i"></param>
@@ -479,10 +488,11 @@ namespace Shopping.Structures
 				//Create the new list item
 				System.Data.OleDb.OleDbCommand cmd2;
 				string cmd2str = "INSERT INTO ListItem (ListItemID, ListID, ItemID, Quantity, Notes, DateAdded) VALUES ("
-					+ ListItemID + ", " + ListID + ", " + ItemID + ", ?, ?, #" + DateAdded + "#)";
+					+ ListItemID + ", " + ListID + ", " + ItemID + ", ?, ?, ?)";
 				cmd2 = new System.Data.OleDb.OleDbCommand(cmd2str, conn);
 				cmd2.Parameters.AddWithValue("@Quantity", Quantity ?? "");
 				cmd2.Parameters.AddWithValue("@Notes", Notes ?? "");
+				cmd2.Parameters.Add("@DateAdded", System.Data.OleDb.OleDbType.Date).Value = DateAdded;
 				cmd2.ExecuteNonQuery();
 			}
 			else
@@ -490,10 +500,11 @@ namespace Shopping.Structures
 				//Create the new list item
 				System.Data.OleDb.OleDbCommand cmd2;
 				string cmd2str = "INSERT INTO ListItem (ListItemID, ListID, ItemID, CategoryID, Quantity, Notes, DateAdded) VALUES ("
-					+ ListItemID + ", " + ListID + ", " + ItemID + ", " + Category.CategoryID + ", ?, ?, #" + DateAdded + "#)";
+					+ ListItemID + ", " + ListID + ", " + ItemID + ", " + Category.CategoryID + ", ?, ?, ?)";
 				cmd2 = new System.Data.OleDb.OleDbCommand(cmd2str, conn);
 				cmd2.Parameters.AddWithValue("@Quantity", Quantity ?? "");
 				cmd2.Parameters.AddWithValue("@Notes", Notes ?? "");
+				cmd2.Parameters.Add("@DateAdded", System.Data.OleDb.OleDbType.Date).Value = DateAdded;
 				cmd2.ExecuteNonQuery();
 			}
 
@@ -531,10 +542,11 @@ namespace Shopping.Structures
 					//Create the new list item
 					System.Data.OleDb.OleDbCommand cmd;
 					string cmdstr = "INSERT INTO ListItem (ListItemID, ListID, ItemID, Quantity, Notes, DateAdded) VALUES ("
-						+ ListItemID + ", " + ListID + ", " + ItemID + ", ?, ?, #" + DateAdded + "#)";
+						+ ListItemID + ", " + ListID + ", " + ItemID + ", ?, ?, ?)";
 					cmd = new System.Data.OleDb.OleDbCommand(cmdstr, conn);
 					cmd.Parameters.AddWithValue("@Quantity", Quantity ?? "");
 					cmd.Parameters.AddWithValue("@Notes", Notes ?? "");
+					cmd.Parameters.Add("@DateAdded", System.Data.OleDb.OleDbType.Date).Value = DateAdded;
 					cmd.ExecuteNonQuery();
 				}
 				else
@@ -542,10 +554,11 @@ namespace Shopping.Structures
 					//Create the new list item
 					System.Data.OleDb.OleDbCommand cmd;
 					string cmdstr = "INSERT INTO ListItem (ListItemID, ListID, ItemID, CategoryID, Quantity, Notes, DateAdded) VALUES ("
-						+ ListItemID + ", " + ListID + ", " + ItemID + ", " + Category.CategoryID + ", ?, ?, #" + DateAdded + "#)";
+						+ ListItemID + ", " + ListID + ", " + ItemID + ", " + Category.CategoryID + ", ?, ?, ?)";
 					cmd = new System.Data.OleDb.OleDbCommand(cmdstr, conn);
 					cmd.Parameters.AddWithValue("@Quantity", Quantity ?? "");
 					cmd.Parameters.AddWithValue("@Notes", Notes ?? "");
+					cmd.Parameters.Add("@DateAdded", System.Data.OleDb.OleDbType.Date).Value = DateAdded;
 					cmd.ExecuteNonQuery();
 				}
 
@@ -626,6 +639,15 @@ namespace Shopping.Structures
 		#region Fields
 		[NonSerialized]
 		private System.Data.OleDb.OleDbConnection conn = AccessConnection.Connection;
+
+		/// <summary>
+		/// A copy read back from the clipboard gets the connection that the field has at creation.
+		/// </summary>
+		[System.Runtime.Serialization.OnDeserialized]
+		private void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
+		{
+			conn = AccessConnection.Connection;
+		}
 		#endregion
 
 		#region Constructors
@@ -715,10 +737,11 @@ namespace Shopping.Structures
 					//Create the new list item
 					System.Data.OleDb.OleDbCommand cmd2;
 					string cmd2str = "INSERT INTO RecurringListItem (ListItemID, ListID, ItemID, CategoryID, Quantity, Notes, DateAdded) VALUES ("
-						+ ListItemID + ", " + ListID + ", " + ItemID + ", -1, ?, ?, #" + DateAdded + "#)";
+						+ ListItemID + ", " + ListID + ", " + ItemID + ", -1, ?, ?, ?)";
 					cmd2 = new System.Data.OleDb.OleDbCommand(cmd2str, conn);
 					cmd2.Parameters.AddWithValue("@Quantity", Quantity ?? "");
 					cmd2.Parameters.AddWithValue("@Notes", Notes ?? "");
+					cmd2.Parameters.Add("@DateAdded", System.Data.OleDb.OleDbType.Date).Value = DateAdded;
 					cmd2.ExecuteNonQuery();
 				}
 				else
@@ -726,10 +749,11 @@ namespace Shopping.Structures
 					//Create the new list item
 					System.Data.OleDb.OleDbCommand cmd2;
 					string cmd2str = "INSERT INTO RecurringListItem (ListItemID, ListID, ItemID, CategoryID, Quantity, Notes, DateAdded) VALUES ("
-						+ ListItemID + ", " + ListID + ", " + ItemID + ", " + Category.CategoryID + ", ?, ?, #" + DateAdded + "#)";
+						+ ListItemID + ", " + ListID + ", " + ItemID + ", " + Category.CategoryID + ", ?, ?, ?)";
 					cmd2 = new System.Data.OleDb.OleDbCommand(cmd2str, conn);
 					cmd2.Parameters.AddWithValue("@Quantity", Quantity ?? "");
 					cmd2.Parameters.AddWithValue("@Notes", Notes ?? "");
+					cmd2.Parameters.Add("@DateAdded", System.Data.OleDb.OleDbType.Date).Value = DateAdded;
 					cmd2.ExecuteNonQuery();
 				}
 			}
@@ -777,10 +801,11 @@ namespace Shopping.Structures
 						//Create the new list item
 						System.Data.OleDb.OleDbCommand cmd;
 						string cmdstr = "INSERT INTO RecurringListItem (ListItemID, ListID, ItemID, CategoryID, Quantity, Notes, DateAdded) VALUES ("
-							+ ListItemID + ", " + ListID + ", " + ItemID + ", -1, ?, ?, #" + DateAdded + "#)";
+							+ ListItemID + ", " + ListID + ", " + ItemID + ", -1, ?, ?, ?)";
 						cmd = new System.Data.OleDb.OleDbCommand(cmdstr, conn);
 						cmd.Parameters.AddWithValue("@Quantity", Quantity ?? "");
 						cmd.Parameters.AddWithValue("@Notes", Notes ?? "");
+						cmd.Parameters.Add("@DateAdded", System.Data.OleDb.OleDbType.Date).Value = DateAdded;
 						cmd.ExecuteNonQuery();
 					}
 					else
@@ -788,10 +813,11 @@ namespace Shopping.Structures
 						//Create the new list item
 						System.Data.OleDb.OleDbCommand cmd;
 						string cmdstr = "INSERT INTO RecurringListItem (ListItemID, ListID, ItemID, CategoryID, Quantity, Notes, DateAdded) VALUES ("
-							+ ListItemID + ", " + ListID + ", " + ItemID + ", " + Category.CategoryID + ", ?, ?, #" + DateAdded + "#)";
+							+ ListItemID + ", " + ListID + ", " + ItemID + ", " + Category.CategoryID + ", ?, ?, ?)";
 						cmd = new System.Data.OleDb.OleDbCommand(cmdstr, conn);
 						cmd.Parameters.AddWithValue("@Quantity", Quantity ?? "");
 						cmd.Parameters.AddWithValue("@Notes", Notes ?? "");
+						cmd.Parameters.Add("@DateAdded", System.Data.OleDb.OleDbType.Date).Value = DateAdded;
 						cmd.ExecuteNonQuery();
 					}
 				}

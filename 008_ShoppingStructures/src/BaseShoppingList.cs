@@ -293,7 +293,17 @@ namespace Shopping.Structures
 		/// <param name="index"></param>
 		public virtual void RemoveRecurringListAt(int index)
 		{
+			BaseShoppingList recurring_list = GetRecurringListAt(index);
 			recurring_lists.RemoveAt(index);
+			//Forget the list that the removed one represents
+			object key = null;
+			foreach (DictionaryEntry entry in htRecurringLists)
+			{
+				if (entry.Value == recurring_list)
+					key = entry.Key;
+			}
+			if (key != null)
+				htRecurringLists.Remove(key);
 
 			CreateMe();
 		}
@@ -463,6 +473,15 @@ namespace Shopping.Structures
 		#region Fields
 		[NonSerialized]
 		private System.Data.OleDb.OleDbConnection conn = AccessConnection.Connection;
+
+		/// <summary>
+		/// A copy read back from the clipboard gets the connection that the field has at creation.
+		/// </summary>
+		[System.Runtime.Serialization.OnDeserialized]
+		private void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
+		{
+			conn = AccessConnection.Connection;
+		}
 		#endregion
 
 		#region Constructors
@@ -505,10 +524,14 @@ namespace Shopping.Structures
 
 		#region Public Methods
 		/// <summary>
-		/// Create a new shopping list and store it in an access database.
+		/// Create a new shopping list and store it in an access database. A list that has its
+		/// row already keeps it, and its ID.
 		/// </summary>
 		public override void CreateMe()
 		{
+			if (id != -1)
+				return;
+
 			OpenDatabaseConnection();
 
 			//Get the next value to use for list id
@@ -530,9 +553,10 @@ namespace Shopping.Structures
 
 			//Create the new list
 			OleDbCommand cmd2;
-			string cmd2str = "INSERT INTO List (ListID, ListName, DateCreated) VALUES (" + ListID + ", ?, #" + DateCreated + "#)";
+			string cmd2str = "INSERT INTO List (ListID, ListName, DateCreated) VALUES (" + ListID + ", ?, ?)";
 			cmd2 = new OleDbCommand(cmd2str, conn);
 			cmd2.Parameters.AddWithValue("@ListName", Name ?? "");
+			cmd2.Parameters.Add("@DateCreated", OleDbType.Date).Value = DateCreated;
 			cmd2.ExecuteNonQuery();
 			CloseDatabaseConnection();
 		}
@@ -566,11 +590,17 @@ namespace Shopping.Structures
 			{
 				OpenDatabaseConnection();
 
+				//Remove the old row, as after a rename, so the list keeps one
+				OleDbCommand delt_cmd = new OleDbCommand("DELETE FROM List WHERE ListID = ?", conn);
+				delt_cmd.Parameters.AddWithValue("@ListID", ListID);
+				delt_cmd.ExecuteNonQuery();
+
 				//Create the new list
 				OleDbCommand cmd;
-				string cmdstr = "INSERT INTO List (ListID, ListName, DateCreated) VALUES (" + ListID + ", ?, #" + DateCreated + "#)";
+				string cmdstr = "INSERT INTO List (ListID, ListName, DateCreated) VALUES (" + ListID + ", ?, ?)";
 				cmd = new OleDbCommand(cmdstr, conn);
 				cmd.Parameters.AddWithValue("@ListName", Name ?? "");
+				cmd.Parameters.Add("@DateCreated", OleDbType.Date).Value = DateCreated;
 				cmd.ExecuteNonQuery();
 				CloseDatabaseConnection();
 			}

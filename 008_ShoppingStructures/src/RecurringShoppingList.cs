@@ -12,6 +12,15 @@ namespace Shopping.Structures
         [NonSerialized]
         private OleDbConnection conn = AccessConnection.Connection;
 
+        /// <summary>
+        /// A copy read back from the clipboard gets the connection that the field has at creation.
+        /// </summary>
+        [System.Runtime.Serialization.OnDeserialized]
+        private void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
+        {
+            conn = AccessConnection.Connection;
+        }
+
         public RecurringShoppingList(int i, string n, DateTime dc)
             : base(i, n, dc) { }
 

@@ -196,7 +196,7 @@ namespace Shopping.Structures
             return xmlli;
         }
 
-        public virtual BaseShoppingList AddRecurringList(BaseShoppingList list)
+        public override BaseShoppingList AddRecurringList(BaseShoppingList list)
         {
             BaseShoppingList rtn_bsl = base.AddRecurringList(list);
 
@@ -208,7 +208,7 @@ namespace Shopping.Structures
             return rtn_bsl;
         }
 
-        public virtual BaseShoppingList AddRecurringList(BaseShoppingList list, BaseShoppingList recurring_list)
+        public override BaseShoppingList AddRecurringList(BaseShoppingList list, BaseShoppingList recurring_list)
         {
             BaseShoppingList rtn_bsl = base.AddRecurringList(list, recurring_list);
 
@@ -220,7 +220,7 @@ namespace Shopping.Structures
             return rtn_bsl;
         }
 
-        public virtual void InsertRecurringList(BaseShoppingList list, int index)
+        public override void InsertRecurringList(BaseShoppingList list, int index)
         {
             base.InsertRecurringList(list, index);
 
@@ -230,7 +230,7 @@ namespace Shopping.Structures
             }
         }
 
-        public virtual void RemoveRecurringList(BaseShoppingList list)
+        public override void RemoveRecurringList(BaseShoppingList list)
         {
             base.RemoveRecurringList(list);
 

@@ -209,7 +209,8 @@ namespace System.Data.OleDb
                     else
                     {
                         int end = text.IndexOf('#', i + 1);
-                        value = DateTime.Parse(text.Substring(i + 1, end - i - 1));
+                        // Jet reads a date literal month first, whatever the machine's culture
+                        value = DateTime.Parse(text.Substring(i + 1, end - i - 1), System.Globalization.CultureInfo.InvariantCulture);
                         i = end;
                     }
                     string name = "@p" + cmd.Parameters.Count;

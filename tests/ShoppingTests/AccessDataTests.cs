@@ -1,3 +1,8 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
 using Shopping.Central.Core;
 using Shopping.DataAccess.Access;
 using Shopping.MiscUtils;
@@ -32,8 +37,18 @@ namespace ShoppingTests
             milk.AddBarcode("5000112");
             new AccessItem("Bread");
             RecurringShoppingList weekly = new RecurringShoppingList("Weekly");
-            weekly.AddListItem(milk, dairy, "2", "skimmed");
-            weekly.AddListItem(milk, null, "1", "");
+            // on a machine that writes the day first
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+            try
+            {
+                weekly.AddListItem(milk, dairy, "2", "skimmed");
+                weekly.AddListItem(milk, null, "1", "");
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
 
             Reload();
 
@@ -51,6 +66,7 @@ namespace ShoppingTests
             Assert.Equal("Dairy", first.CategoryName);
             Assert.Equal("2", first.Quantity);
             Assert.Equal("skimmed", first.Notes);
+            Assert.Equal(DateTime.Today, first.DateAdded.Date);
             Assert.Equal("Miscellaneous", list.GetListItemAt(1).CategoryName);
         }
 
@@ -93,6 +109,18 @@ namespace ShoppingTests
             Assert.Null(GlobalItemList.GetItem("Bread"));
             Assert.Null(GlobalItemCategoryList.GetItemCategory(GlobalItemList.GetItem("Whole Milk")).Category);
             Assert.Equal(0, GlobalRecurringListList.RecurringListCount);
+
+            // copies read back from the clipboard write to the file as well
+            BaseItem item = GlobalItemList.GetItem("Whole Milk");
+            BinaryFormatter formatter = new BinaryFormatter();
+            MemoryStream stream = new MemoryStream();
+            formatter.Serialize(stream, new object[] { item, GlobalItemCategoryList.GetItemCategory(item) });
+            stream.Position = 0;
+            object[] copies = (object[])formatter.Deserialize(stream);
+            ((AccessItem)copies[0]).Name = "Milk";
+            ((AccessItemCategory)copies[1]).Category = new AccessCategory("Dairy");
+            Reload();
+            Assert.Equal("Dairy", GlobalItemCategoryList.GetItemCategory(GlobalItemList.GetItem("Milk")).Category.Name);
         }
     }
 }

@@ -300,6 +300,69 @@ namespace ShoppingTests
         }
 
         [Fact]
+        public void ClosingNewAndSaveActOnTheOpenList()
+        {
+            using (frmShoppingApp window = Start(SavedList("Week", "Apples")))
+            {
+                ToolStripItem close = ((ToolStripMenuItem)window.MainMenuStrip.Items["mnuFile"]).DropDownItems["mnuFileClose"];
+                ToolStripItem save = ((ToolStripMenuItem)window.MainMenuStrip.Items["mnuFile"]).DropDownItems["mnuFileSave"];
+
+                // New closes the open list without asking again, as it has asked already
+                typeof(frmShoppingApp).GetMethod("CloseShoppingList", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null)
+                    .Invoke(window, new object[] { false });
+                Assert.False(close.Enabled);
+                Assert.Null(ShownList(window));
+
+                // with no list open there is nothing to save, whatever the preferences
+                GlobalSettings.AutoSave = false;
+                try
+                {
+                    window.PreferencesUpdated();
+                    Assert.False(save.Enabled);
+                }
+                finally
+                {
+                    GlobalSettings.AutoSave = true;
+                }
+
+                // nor does the wizard add anything for a tab whose list is not open
+                frmAddItemWizard wizard = (frmAddItemWizard)typeof(frmShoppingApp).GetField("add_item_wizard", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                RecurringShoppingList weekly = new RecurringShoppingList("Weekly");
+                wizard.RecurringListSelected(weekly);
+                Named<Shopping.Controls.DropDownList>(wizard, "ddlName").Text = "Cake";
+                typeof(frmAddItemWizard).GetMethod("btnNext_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(wizard, new object[] { null, EventArgs.Empty });
+                Assert.Null(GlobalItemList.GetItem("Cake"));
+                Assert.Equal(0, weekly.ListItemCount);
+            }
+        }
+
+        [Fact]
+        public void AViewWideEnoughForItsListShowsItFromTheLeftEdge()
+        {
+            XMLShoppingList list = new XMLShoppingList("List");
+            list.AddListItem(Item(new string('W', 120), null), null, "1", "");
+            using (Form form = new Form())
+            {
+                ShoppingListView view = new ShoppingListView();
+                view.SetSink(sink);
+                view.Size = new System.Drawing.Size(200, 200);
+                form.Controls.Add(view);
+                form.Show();
+                view.ListOpened(list);
+                HScrollBar bar = Named<HScrollBar>(view, "horizontal_scroll_bar");
+                Assert.True(bar.Enabled);
+                bar.Value = 50;
+                typeof(ShoppingListView).GetMethod("ScrollHorizontal", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, null);
+                Assert.Equal(-50, view.ShoppingListPanel.Left);
+
+                view.Width = 5000;
+                Assert.False(bar.Enabled);
+                Assert.Equal(0, view.ShoppingListPanel.Left);
+            }
+        }
+
+        [Fact]
         public void TheClipboardReaderNeverThrows()
         {
             Clipboard.SetData(Shopping.Central.Core.SelectionElement.CLIPBOARD_FORMAT, "not an element");

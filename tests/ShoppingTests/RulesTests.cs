@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using Shopping.Central.Core;
 using Shopping.Controls;
 using Shopping.MiscUtils;
 using Shopping.Structures;
@@ -49,12 +50,47 @@ namespace ShoppingTests
         }
 
         [Fact]
+        public void ARecurringListRemovedByItsPlaceIsGone()
+        {
+            BaseShoppingList list = new BaseShoppingList(0, "List", System.DateTime.Now);
+            BaseShoppingList weekly = new BaseShoppingList(1, "Weekly", System.DateTime.Now);
+            list.AddRecurringList(weekly);
+            list.RemoveRecurringListAt(0);
+            Assert.Equal(0, list.RecurringListCount);
+            Assert.False(list.ContainsRecurringList(weekly));
+            Assert.Null(list.GetRecurringList(weekly));
+        }
+
+        [Fact]
+        public void AnItemIsFoundByItsWholeBarcode()
+        {
+            BaseItem jam = new BaseItem(1, "Jam");
+            jam.AddBarcode("501234");
+            BaseItem tea = new BaseItem(2, "Tea");
+            tea.AddBarcode("1234");
+            GlobalItemList.AddItem(jam);
+            GlobalItemList.AddItem(tea);
+            try
+            {
+                Assert.Same(tea, GlobalItemList.GetItemFromBarcode("1234"));
+                Assert.Null(GlobalItemList.GetItemFromBarcode("50"));
+            }
+            finally
+            {
+                GlobalItemList.RemoveItem(jam);
+                GlobalItemList.RemoveItem(tea);
+            }
+        }
+
+        [Fact]
         public void TheDropDownReportsTheItemWhoseNameIsTyped()
         {
             DropDownList ddl = new DropDownList();
             BaseItem apple = new BaseItem(1, "Apple");
+            BaseItem apricot = new BaseItem(2, "Apricot");
             ddl.AddItem(apple);
-            ddl.AddItem(new BaseItem(2, "Apricot"));
+            ddl.AddItem(apricot);
+            ddl.AddItem(new BaseItem(3, "Banana"));
             BaseItem reported = null;
             ddl.SelectedItemChanged += (sender, e) => reported = e.Item;
 
@@ -63,6 +99,26 @@ namespace ShoppingTests
             Assert.Same(apple, ddl.SelectedItem);
             ddl.Text = "app";
             Assert.Null(reported);
+
+            // an entry set in code stays selected, and typing past it still finds the typed name
+            ddl.SelectedItem = apple;
+            Assert.Same(apple, ddl.SelectedItem);
+            ddl.Text = "apricot";
+            Assert.Same(apricot, reported);
+
+            // Down in the list box moves one entry: the box itself has moved before the key comes up
+            using (Form form = new Form())
+            {
+                form.Controls.Add(ddl);
+                form.Show();
+                ddl.ShowList();
+                ListBox list = (ListBox)ddl.Controls.Find("lstItems", false)[0];
+                list.SelectedIndex = 1;
+                typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(list, new object[] { new KeyEventArgs(Keys.Down) });
+                Assert.Equal(1, list.SelectedIndex);
+                Assert.Same(apricot, ddl.SelectedItem);
+            }
         }
     }
 }

@@ -1,4 +1,6 @@
 using System.Drawing;
+using System.IO;
+using Shopping.Configuration;
 using Shopping.Settings;
 using Xunit;
 
@@ -44,6 +46,12 @@ namespace ShoppingTests
             Assert.Equal(7, GlobalSettings.RecentFileLength);
             Assert.Equal("2", GlobalSettings.DefaultListItemQuantity);
             Assert.Equal(321, GlobalSettings.MainSplitterPos);
+
+            // a file without the list styles keeps the styles as they are
+            string file = Path.Combine(ShoppingProfile.SettingsLocation, "settings.cfg");
+            File.WriteAllText(file, "<settings><autoSave>False</autoSave></settings>");
+            GlobalSettings.LoadSettings();
+            Assert.True(GlobalSettings.TitleFont.Bold);
         }
 
         [Fact]

@@ -61,6 +61,20 @@ namespace ShoppingTests
             sink.Redo();
             Assert.Equal(2, GlobalCategoryList.CategoryCount);
 
+            // a group opened inside another is a part of that one step
+            AccessCategory c = new AccessCategory("C");
+            GlobalCategoryList.AddCategory(c);
+            sink.StartEventGroup("Outer");
+            sink.StartEventGroup("Inner");
+            sink.CategoryAdded(c, null);
+            sink.StopEventGroup();
+            sink.CategoryRenamed(a, "A", "A", null);
+            sink.StopEventGroup();
+            Assert.Equal("Outer", sink.UndoDescription);
+            sink.Undo();
+            Assert.Equal(2, GlobalCategoryList.CategoryCount);
+            Assert.Equal("Two Categories", sink.UndoDescription);
+
             sink.Undo();
             sink.CategoryRenamed(a, "A", "A", null);
             Assert.False(sink.RedoAvailable);

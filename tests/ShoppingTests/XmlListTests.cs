@@ -79,6 +79,14 @@ namespace ShoppingTests
             // the same file again finds the recurring list it created
             new XMLDataLoader(sink).LoadList(file);
             Assert.Equal(1, GlobalRecurringListList.RecurringListCount);
+
+            // an item the recurring list now holds with another quantity stays in the list as saved
+            GlobalRecurringListList.GetRecurringList("Monthly").AddListItem(GlobalItemList.GetItem("Soap"), null, "3", "lavender");
+            File.WriteAllText(file, "<shoppingList name=\"Other\" date=\"" + System.DateTime.Now + "\" version=\"1\">" +
+                "<recurringLists><recurringList name=\"Monthly\"><recurringListItem name=\"Soap\" category=\"\" visible=\"True\">" +
+                "<quantity>5</quantity><notes>lavender</notes></recurringListItem></recurringList></recurringLists></shoppingList>");
+            loaded = new XMLDataLoader(sink).LoadList(file);
+            Assert.Equal("5", loaded.GetListItemAt(0).Quantity);
         }
 
         [Fact]

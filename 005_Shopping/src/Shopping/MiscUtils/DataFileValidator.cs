@@ -139,9 +139,10 @@ namespace Shopping.MiscUtils
 			expectedTables.Add(ecurlist);
 
 			// look at db structure
+			OleDbConnection conn = null;
 			try
 			{
-				OleDbConnection conn =
+				conn =
 					new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;" +
 								   "Data Source=" + filename +
 								   ";User Id=admin;Password=;");
@@ -217,6 +218,8 @@ namespace Shopping.MiscUtils
 			}
 			catch
 			{
+				if (conn != null)
+					conn.Close();
 				return false;
 			}
 			

@@ -15,7 +15,8 @@ namespace Shopping.MiscUtils
 				string sFilename = "";
 				string sExtension = "";
 
-				if (-1 != nIndex)
+				// a dot in a folder name is no extension
+				if (-1 != nIndex && nIndex > filename.LastIndexOfAny(new char[] { '\\', '/' }))
 				{
 					sFilename = filename.Substring(0, nIndex);
 					sExtension = filename.Substring(nIndex + 1, filename.Length - nIndex - 1);

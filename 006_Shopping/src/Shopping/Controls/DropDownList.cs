@@ -89,17 +89,16 @@ namespace Shopping.Controls {
             if (TextChanged != null)
                 TextChanged( txtText, e );
 
-            // The name search runs only while the list has no selection. Both sides are lowercased
-            // and trimmed, so text "  Apple" matches an item named "apple". The first match wins,
-            // and anything not matched reports null.
-            if (lstItems.SelectedItem == null) {
-                for (int i = 0; i < lstItems.Items.Count; i++) {
-                    if (lstItems.Items[i] is BaseItem) {
-                        BaseItem item = lstItems.Items[i] as BaseItem;
-                        if (item.Name.ToLower().Trim().Equals( txtText.Text.ToLower().Trim() )) {
-                            this.OnSelectedItemChanged(new ItemChangedEventArgs(item) );
-                            return;
-                        }
+            // The name search runs whether or not the list has a selection, so text written for a
+            // selected entry reports that entry. Both sides are lowercased and trimmed, so text
+            // "  Apple" matches an item named "apple". The first match wins, and anything not
+            // matched reports null.
+            for (int i = 0; i < lstItems.Items.Count; i++) {
+                if (lstItems.Items[i] is BaseItem) {
+                    BaseItem item = lstItems.Items[i] as BaseItem;
+                    if (item.Name.ToLower().Trim().Equals( txtText.Text.ToLower().Trim() )) {
+                        this.OnSelectedItemChanged(new ItemChangedEventArgs(item) );
+                        return;
                     }
                 }
             }
@@ -232,14 +231,20 @@ namespace Shopping.Controls {
         }
 
         /// <summary>
-        /// All three parts route KeyUp here, so keys work whichever part has focus.
+        /// All three parts route KeyUp here, so keys work whichever part has focus; the list box
+        /// itself handles Up and Down.
         /// </summary>
         private void DropDownList_KeyUp( object sender, KeyEventArgs e ) {
             HandleKeyUp( e );
         }
 
         private void lstItems_KeyUp( object sender, KeyEventArgs e ) {
-            HandleKeyUp( e );
+            // The list box has already moved its own selection for Up and Down, so only the text
+            // and the report follow it.
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
+                SelectItem();
+            else
+                HandleKeyUp( e );
         }
 
         private void txtText_KeyUp( object sender, KeyEventArgs e ) {

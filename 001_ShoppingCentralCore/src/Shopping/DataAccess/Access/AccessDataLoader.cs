@@ -144,7 +144,10 @@ namespace Shopping.DataAccess.Access
                         string quantity = itemRow["Quantity"].ToString();
                         string notes = itemRow["Notes"].ToString();
                         DateTime dateAdded = DateTime.Now;
-                        DateTime.TryParse(itemRow["DateAdded"].ToString(), out dateAdded);
+                        if (!DateTime.TryParse(itemRow["DateAdded"].ToString(), out dateAdded))
+                        {
+                            dateAdded = DateTime.Now;
+                        }
 
                         BaseItem item = GlobalItemList.GetItem(item_id);
                         if (item != null)

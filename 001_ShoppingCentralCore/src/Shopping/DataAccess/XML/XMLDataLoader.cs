@@ -73,12 +73,12 @@ namespace Shopping.DataAccess.XML
                             sink.StartEventGroup("Item Addition");
                             DateTime itemDateAdded = DateTime.Parse(itemNode.Attributes["date"].Value);
                             String itemQuantity = "";
-                            if (itemNode.SelectNodes("quantity")[0].FirstChild != null)
+                            if (itemNode["quantity"] != null && itemNode["quantity"].FirstChild != null)
                             {
                                 itemQuantity = itemNode.SelectNodes("quantity")[0].FirstChild.InnerText;
                             }
                             String itemNotes = "";
-                            if (itemNode.SelectNodes("notes")[0].FirstChild != null)
+                            if (itemNode["notes"] != null && itemNode["notes"].FirstChild != null)
                             {
                                 itemNotes = itemNode.SelectNodes("notes")[0].FirstChild.InnerText;
                             }
@@ -169,7 +169,10 @@ namespace Shopping.DataAccess.XML
                                 XmlAttribute recurringDateAttrib = xmlRecurringNode.Attributes["date"];
                                 if (recurringDateAttrib != null)
                                 {
-                                    DateTime.TryParse(recurringDateAttrib.Value, out recurringDate);
+                                    if (!DateTime.TryParse(recurringDateAttrib.Value, out recurringDate))
+                                    {
+                                        recurringDate = DateTime.Now;
+                                    }
                                 }
                                 BaseShoppingList recurring_list = GlobalRecurringListList.GetRecurringList(recurringListName);
                                 if (recurring_list == null)
@@ -222,14 +225,20 @@ namespace Shopping.DataAccess.XML
                                         XmlAttribute dateAddedAttrib = xmlRecurringItemNode.Attributes["date"];
                                         if (dateAddedAttrib != null)
                                         {
-                                            DateTime.TryParse(dateAddedAttrib.Value, out dateAdded);
+                                            if (!DateTime.TryParse(dateAddedAttrib.Value, out dateAdded))
+                                            {
+                                                dateAdded = DateTime.Now;
+                                            }
                                         }
                                         // get the visible flag...
                                         bool visible = true;
                                         XmlAttribute visibleAttrib = xmlRecurringItemNode.Attributes["visible"];
                                         if (visibleAttrib != null)
                                         {
-                                            Boolean.TryParse(visibleAttrib.Value, out visible);
+                                            if (!Boolean.TryParse(visibleAttrib.Value, out visible))
+                                            {
+                                                visible = true;
+                                            }
                                         }
 
                                         String quantity = "";
@@ -260,7 +269,7 @@ namespace Shopping.DataAccess.XML
                                             {
                                                 if (!listItemEncountered.Contains(itemToAdd))
                                                 {
-                                                    if (itemToAdd.Name.Equals(recurringItemName))
+                                                    if (itemToAdd.Name.Equals(recurringItemName) && itemToAdd.Quantity.Equals(quantity) && itemToAdd.Notes.Equals(notes))
                                                     {
                                                         goAhead = true;
                                                         break;
