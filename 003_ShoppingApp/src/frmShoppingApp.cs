@@ -1242,7 +1242,8 @@ namespace ShoppingApp
                     str.Append("\r\n\r\n");
                 }
 
-                using (FileStream fs = File.Create(Path.Combine(Path.GetTempPath(), "list.txt")))
+                string textFile = Path.Combine(Path.GetTempPath(), "list.txt");
+                using (FileStream fs = File.Create(textFile))
                 {
                     using (StreamWriter sw = new StreamWriter(fs))
                     {
@@ -1250,7 +1251,7 @@ namespace ShoppingApp
                         sw.Close();
                         fs.Close();
 
-                        System.Diagnostics.Process.Start(Path.Combine(Path.GetTempPath(), "list.txt"));
+                        System.Diagnostics.Process.Start(textFile);
                     }
                 }
             }

@@ -12,15 +12,6 @@ namespace Shopping.Structures
         [NonSerialized]
         private OleDbConnection conn = AccessConnection.Connection;
 
-        /// <summary>
-        /// A copy read back from the clipboard gets the connection that the field has at creation.
-        /// </summary>
-        [System.Runtime.Serialization.OnDeserialized]
-        private void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
-        {
-            conn = AccessConnection.Connection;
-        }
-
         public AccessCategory(int i, string n)
             : base(i, n) { }
 
@@ -29,6 +20,8 @@ namespace Shopping.Structures
 
         private void OpenDatabaseConnection()
         {
+            // a copy read back from the clipboard comes without the connection field
+            conn = AccessConnection.Connection;
         }
 
         private void CloseDatabaseConnection()

@@ -13,21 +13,14 @@ namespace Shopping.Structures
         [NonSerialized]
         private OleDbConnection conn = AccessConnection.Connection;
 
-        /// <summary>
-        /// A copy read back from the clipboard gets the connection that the field has at creation.
-        /// </summary>
-        [System.Runtime.Serialization.OnDeserialized]
-        private void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
-        {
-            conn = AccessConnection.Connection;
-        }
-
         public AccessItem(int i, string n) : base(i, n) { }
 
         public AccessItem(string n) : base(n) { }
 
         private void OpenDatabaseConnection()
         {
+            // a copy read back from the clipboard comes without the connection field
+            conn = AccessConnection.Connection;
         }
 
         private void CloseDatabaseConnection()

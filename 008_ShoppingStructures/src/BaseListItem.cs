@@ -408,15 +408,6 @@ namespace Shopping.Structures
 		private System.Data.OleDb.OleDbConnection conn = AccessConnection.Connection;
 
 		/// <summary>
-		/// A copy read back from the clipboard gets the connection that the field has at creation.
-		/// </summary>
-		[System.Runtime.Serialization.OnDeserialized]
-		private void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
-		{
-			conn = AccessConnection.Connection;
-		}
-
-		/// <summary>
 		/// Creates new list item from already existing data
 		/// </summary>
 		/// <param name="i"></param>
@@ -449,6 +440,8 @@ namespace Shopping.Structures
 		/// </summary>
 		private void OpenDatabaseConnection()
 		{
+			// a copy read back from the clipboard comes without the connection field
+			conn = AccessConnection.Connection;
 		}
 
 		/// <summary>
@@ -639,15 +632,6 @@ namespace Shopping.Structures
 		#region Fields
 		[NonSerialized]
 		private System.Data.OleDb.OleDbConnection conn = AccessConnection.Connection;
-
-		/// <summary>
-		/// A copy read back from the clipboard gets the connection that the field has at creation.
-		/// </summary>
-		[System.Runtime.Serialization.OnDeserialized]
-		private void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
-		{
-			conn = AccessConnection.Connection;
-		}
 		#endregion
 
 		#region Constructors
@@ -686,6 +670,8 @@ namespace Shopping.Structures
 		/// </summary>
 		private void OpenDatabaseConnection()
 		{
+			// a copy read back from the clipboard comes without the connection field
+			conn = AccessConnection.Connection;
 		}
 
 		/// <summary>

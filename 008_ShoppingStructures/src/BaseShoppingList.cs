@@ -473,15 +473,6 @@ namespace Shopping.Structures
 		#region Fields
 		[NonSerialized]
 		private System.Data.OleDb.OleDbConnection conn = AccessConnection.Connection;
-
-		/// <summary>
-		/// A copy read back from the clipboard gets the connection that the field has at creation.
-		/// </summary>
-		[System.Runtime.Serialization.OnDeserialized]
-		private void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
-		{
-			conn = AccessConnection.Connection;
-		}
 		#endregion
 
 		#region Constructors
@@ -512,6 +503,8 @@ namespace Shopping.Structures
 		/// </summary>
 		private void OpenDatabaseConnection()
 		{
+			// a copy read back from the clipboard comes without the connection field
+			conn = AccessConnection.Connection;
 		}
 
 		/// <summary>

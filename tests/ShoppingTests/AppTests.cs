@@ -213,9 +213,14 @@ namespace ShoppingTests
                 .Invoke(control, new object[] { new KeyEventArgs(keys) });
         }
 
+        private static ToolStripItem MenuItem(frmShoppingApp window, string menu, string name)
+        {
+            return ((ToolStripMenuItem)window.MainMenuStrip.Items[menu]).DropDownItems[name];
+        }
+
         private static void Menu(frmShoppingApp window, string menu, string name)
         {
-            ((ToolStripMenuItem)window.MainMenuStrip.Items[menu]).DropDownItems[name].PerformClick();
+            MenuItem(window, menu, name).PerformClick();
         }
 
         [Fact]
@@ -304,8 +309,8 @@ namespace ShoppingTests
         {
             using (frmShoppingApp window = Start(SavedList("Week", "Apples")))
             {
-                ToolStripItem close = ((ToolStripMenuItem)window.MainMenuStrip.Items["mnuFile"]).DropDownItems["mnuFileClose"];
-                ToolStripItem save = ((ToolStripMenuItem)window.MainMenuStrip.Items["mnuFile"]).DropDownItems["mnuFileSave"];
+                ToolStripItem close = MenuItem(window, "mnuFile", "mnuFileClose");
+                ToolStripItem save = MenuItem(window, "mnuFile", "mnuFileSave");
 
                 // New closes the open list without asking again, as it has asked already
                 typeof(frmShoppingApp).GetMethod("CloseShoppingList", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null)
