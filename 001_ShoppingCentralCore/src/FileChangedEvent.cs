@@ -15,9 +15,9 @@ namespace Shopping.Central.Core
         {
             for (int i = 0; i < sink.FileListenerCount; ++i)
             {
-                IFileStatusListener rll = sink.GetFileListenerAt(i);
-                if (!rll.Equals(ignore))
-                    rll.FileChanged();
+                IFileStatusListener file_listener = sink.GetFileListenerAt(i);
+                if (!file_listener.Equals(ignore))
+                    file_listener.FileChanged();
             }
         }
 

@@ -16,9 +16,9 @@ namespace Shopping.Central.Core
         {
             for (int i = 0; i < sink.ApplicationListenerCount; ++i)
             {
-                IApplicationListener rll = sink.GetApplicationListenerAt(i);
-                if (!rll.Equals(ignore))
-                    rll.InsertItem();
+                IApplicationListener application_listener = sink.GetApplicationListenerAt(i);
+                if (!application_listener.Equals(ignore))
+                    application_listener.InsertItem();
             }
         }
 

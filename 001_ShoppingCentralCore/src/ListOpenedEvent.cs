@@ -137,9 +137,9 @@ namespace Shopping.Central.Core
         {
             for (int i = 0; i < sink.ApplicationListenerCount; ++i)
             {
-                IApplicationListener rll = sink.GetApplicationListenerAt(i);
-                if (!rll.Equals(ignore))
-                    rll.EndPaste();
+                IApplicationListener application_listener = sink.GetApplicationListenerAt(i);
+                if (!application_listener.Equals(ignore))
+                    application_listener.EndPaste();
             }
         }
 
@@ -162,9 +162,9 @@ namespace Shopping.Central.Core
         {
             for (int i = 0; i < sink.ApplicationListenerCount; ++i)
             {
-                IApplicationListener rll = sink.GetApplicationListenerAt(i);
-                if (!rll.Equals(ignore))
-                    rll.EventGroupStarted();
+                IApplicationListener application_listener = sink.GetApplicationListenerAt(i);
+                if (!application_listener.Equals(ignore))
+                    application_listener.EventGroupStarted();
             }
         }
 
@@ -187,9 +187,9 @@ namespace Shopping.Central.Core
         {
             for (int i = 0; i < sink.ApplicationListenerCount; ++i)
             {
-                IApplicationListener rll = sink.GetApplicationListenerAt(i);
-                if (!rll.Equals(ignore))
-                    rll.EventGroupStopped();
+                IApplicationListener application_listener = sink.GetApplicationListenerAt(i);
+                if (!application_listener.Equals(ignore))
+                    application_listener.EventGroupStopped();
             }
         }
 

@@ -27,9 +27,9 @@ namespace Shopping.Central.Core
         {
             for (int i = 0; i < sink.ProgressListenerCount; ++i)
             {
-                IProgressListener ul = sink.GetProgressListenerAt(i);
-                if (!ul.Equals(ignore))
-                    ul.MinimumAndMaximumUpdated(minimum, maximum);
+                IProgressListener progress_listener = sink.GetProgressListenerAt(i);
+                if (!progress_listener.Equals(ignore))
+                    progress_listener.MinimumAndMaximumUpdated(minimum, maximum);
             }
         }
 
@@ -57,9 +57,9 @@ namespace Shopping.Central.Core
         {
             for (int i = 0; i < sink.ProgressListenerCount; ++i)
             {
-                IProgressListener ul = sink.GetProgressListenerAt(i);
-                if (!ul.Equals(ignore))
-                    ul.ValueUpdated(value);
+                IProgressListener progress_listener = sink.GetProgressListenerAt(i);
+                if (!progress_listener.Equals(ignore))
+                    progress_listener.ValueUpdated(value);
             }
         }
 
@@ -87,9 +87,9 @@ namespace Shopping.Central.Core
         {
             for (int i = 0; i < sink.ProgressListenerCount; ++i)
             {
-                IProgressListener ul = sink.GetProgressListenerAt(i);
-                if (!ul.Equals(ignore))
-                    ul.TextUpdated(text);
+                IProgressListener progress_listener = sink.GetProgressListenerAt(i);
+                if (!progress_listener.Equals(ignore))
+                    progress_listener.TextUpdated(text);
             }
         }
 

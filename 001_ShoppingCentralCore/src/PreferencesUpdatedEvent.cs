@@ -15,9 +15,9 @@ namespace Shopping.Central.Core
         {
             for (int i = 0; i < sink.PreferenceListenerCount; ++i)
             {
-                IPreferencesListener shopping_listener = sink.GetPreferencesListenerAt(i);
-                if (!shopping_listener.Equals(ignore))
-                    shopping_listener.PreferencesUpdated();
+                IPreferencesListener preferences_listener = sink.GetPreferencesListenerAt(i);
+                if (!preferences_listener.Equals(ignore))
+                    preferences_listener.PreferencesUpdated();
             }
         }
 
@@ -47,9 +47,9 @@ namespace Shopping.Central.Core
         {
             for (int i = 0; i < sink.PreferenceListenerCount; ++i)
             {
-                IPreferencesListener shopping_listener = sink.GetPreferencesListenerAt(i);
-                if (!shopping_listener.Equals(ignore))
-                    shopping_listener.DataFileLocationChanged(oldLocation, newLocation);
+                IPreferencesListener preferences_listener = sink.GetPreferencesListenerAt(i);
+                if (!preferences_listener.Equals(ignore))
+                    preferences_listener.DataFileLocationChanged(oldLocation, newLocation);
             }
         }
 

@@ -22,9 +22,9 @@ namespace Shopping.Central.Core
         {
             for (int i = 0; i < sink.ApplicationListenerCount; ++i)
             {
-                IApplicationListener rll = sink.GetApplicationListenerAt(i);
-                if (!rll.Equals(ignore))
-                    rll.SelectionElementSelected(selection_element);
+                IApplicationListener application_listener = sink.GetApplicationListenerAt(i);
+                if (!application_listener.Equals(ignore))
+                    application_listener.SelectionElementSelected(selection_element);
             }
         }
 

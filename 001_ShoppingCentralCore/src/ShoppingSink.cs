@@ -135,9 +135,9 @@ namespace Shopping.Central.Core
                 {
                     event_group = new EventGroup(this, name);
                 }
-                foreach (IApplicationListener rll in application_listeners)
+                foreach (IApplicationListener application_listener in application_listeners)
                 {
-                    rll.EventGroupStarted();
+                    application_listener.EventGroupStarted();
                 }
             }
         }
@@ -168,9 +168,9 @@ namespace Shopping.Central.Core
                     event_group = null;
                 }
                 UpdateUndoRedoStatus(null);
-                foreach (IApplicationListener rll in application_listeners)
+                foreach (IApplicationListener application_listener in application_listeners)
                 {
-                    rll.EventGroupStopped();
+                    application_listener.EventGroupStopped();
                 }
             }
         }

@@ -226,8 +226,7 @@ namespace Shopping.Central.Core
             {
                 IRecurringListListener lsnr = sink.GetRecurringListListenerAt(i);
                 lsnr.RecurringListItemDeleted(list_item, list, index);
-                ShoppingSink sptsink = (ShoppingSink) sink;
-                sptsink.ListSelected(list, null);
+                ((ShoppingSink)sink).ListSelected(list, null);
             }
         }
 
@@ -238,8 +237,7 @@ namespace Shopping.Central.Core
             {
                 IRecurringListListener lsnr = sink.GetRecurringListListenerAt(i);
                 lsnr.RecurringListItemAdded(list_item, list, index);
-                ShoppingSink sptsink = (ShoppingSink) sink;
-                sptsink.ListSelected(list, null);
+                ((ShoppingSink)sink).ListSelected(list, null);
             }
         }
     }
@@ -277,8 +275,7 @@ namespace Shopping.Central.Core
             {
                 IRecurringListListener lsnr = sink.GetRecurringListListenerAt(i);
                 lsnr.RecurringListItemAdded(list_item, list, index);
-                ShoppingSink sptsink = (ShoppingSink) sink;
-                sptsink.ListSelected( list, null);
+                ((ShoppingSink)sink).ListSelected(list, null);
             }
         }
 
@@ -290,8 +287,7 @@ namespace Shopping.Central.Core
             {
                 IRecurringListListener lsnr = sink.GetRecurringListListenerAt(i);
                 lsnr.RecurringListItemDeleted(list_item, list, index);
-                ShoppingSink sptsink = (ShoppingSink) sink;
-                sptsink.ListSelected(list, null);
+                ((ShoppingSink)sink).ListSelected(list, null);
             }
         }
     }

@@ -242,14 +242,14 @@ namespace Shopping.DataAccess.XML
                                         }
 
                                         String quantity = "";
-                                        XmlElement quantityElem = (XmlElement)xmlRecurringItemNode["quantity"];
+                                        XmlElement quantityElem = xmlRecurringItemNode["quantity"];
                                         if (quantityElem != null)
                                         {
                                             quantity = quantityElem.InnerText;
                                         }
 
                                         String notes = "";
-                                        XmlElement notesElem = (XmlElement)xmlRecurringItemNode["notes"];
+                                        XmlElement notesElem = xmlRecurringItemNode["notes"];
                                         if (notesElem != null)
                                         {
                                             notes = notesElem.InnerText;
@@ -264,20 +264,20 @@ namespace Shopping.DataAccess.XML
                                         }
                                         else
                                         {
-                                            bool goAhead = false;
+                                            bool matchFound = false;
                                             foreach (BaseListItem itemToAdd in composite_list)
                                             {
                                                 if (!listItemEncountered.Contains(itemToAdd))
                                                 {
                                                     if (itemToAdd.Name.Equals(recurringItemName) && itemToAdd.Quantity.Equals(quantity) && itemToAdd.Notes.Equals(notes))
                                                     {
-                                                        goAhead = true;
+                                                        matchFound = true;
                                                         break;
                                                     }
                                                 }
                                             }
 
-                                            if(!goAhead)
+                                            if(!matchFound)
                                             {
                                                 XMLListItem item_to_add = new XMLListItem(list, item, category, quantity, notes);
                                                 item_to_add.Visible = true;
