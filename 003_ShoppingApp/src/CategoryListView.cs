@@ -14,6 +14,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Shopping.Structures;
 using Shopping.Central.Core;
+using Shopping.MiscUtils;
+using Shopping.Settings;
 
 namespace ShoppingApp
 {
@@ -428,7 +430,7 @@ namespace ShoppingApp
                     // label of only spaces becomes empty and is refused as blank.
                     string newName = e.Label.Trim();
                     // Check the uniqueness of the name
-                    if (!newName.ToLower().Equals("Miscellaneous".ToLower()))
+                    if (!newName.ToLower().Equals(GlobalSettings.MISC.ToLower()))
                     {
                         // Check for empty strings
                         // Defect #41
@@ -436,7 +438,7 @@ namespace ShoppingApp
                         {
                             // The limit allows up to 50 characters after trimming; a 50-character
                             // name passes and a 51-character one is refused.
-                            if (newName.Length <= 50)
+                            if (newName.Length <= DataFileValidator.CATEGORY_NAME_SIZE)
                             {
                                 // A name already held by some category cancels the edit in every
                                 // case, but the warning shows only when it belongs to another
@@ -472,7 +474,7 @@ namespace ShoppingApp
                                 e.CancelEdit = true;
                                 // Cancelling the edit puts the item's text back to what it was
                                 // before the edit began.
-                                MessageBox.Show("Category name cannot be more than " + 50 + " characters in length.", "Invalid Category", 
+                                MessageBox.Show("Category name cannot be more than " + DataFileValidator.CATEGORY_NAME_SIZE + " characters in length.", "Invalid Category", 
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             }
                         }

@@ -10,6 +10,7 @@
  * because almost every handler calls through the sink.
  */
 using Shopping.Central.Core;
+using Shopping.MiscUtils;
 using Shopping.Settings;
 using Shopping.Structures;
 using System;
@@ -602,7 +603,7 @@ namespace ShoppingApp
                         // Names are trimmed, then must hold 1 to 50 characters; "  Bread  " is
                         // stored as "Bread". Outside that range a warning is shown and CancelEdit
                         // restores the old text.
-                        if (name.Length <= 50)
+                        if (name.Length <= DataFileValidator.ITEM_NAME_SIZE)
                         {
                             string oldname = i.Name;
                             i.Name = name;
@@ -613,7 +614,7 @@ namespace ShoppingApp
                         else
                         {
                             MessageBox.Show("Item name cannot be more than "
-                                + 50.ToString()
+                                + DataFileValidator.ITEM_NAME_SIZE.ToString()
                                 + " characters in length.", "Invalid Item Name",
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             e.CancelEdit = true;

@@ -15,6 +15,7 @@ using System.Windows.Forms;
 using System.Collections;
 using Shopping.Central.Core;
 using Shopping.Structures;
+using Shopping.MiscUtils;
 using ComponentFactory.Krypton.Toolkit;
 
 namespace ShoppingApp {
@@ -300,7 +301,7 @@ namespace ShoppingApp {
 			if (e.Label != null) {
 				String new_name = e.Label;
 				if (new_name.Length > 0) {
-					if (new_name.Length <= 50) {
+					if (new_name.Length <= DataFileValidator.LIST_NAME_SIZE) {
 						BaseShoppingList list = htLists[e.Node] as BaseShoppingList;
 						if (list != null && !list.Name.Equals(new_name)) {
 							if (!GlobalRecurringListList.Contains(new_name)) {
@@ -313,7 +314,7 @@ namespace ShoppingApp {
 							}
 						}
 					} else {
-						MessageBox.Show("List name cannot be more than " + 50 + " characters in length.", "Invalid List Name", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show("List name cannot be more than " + DataFileValidator.LIST_NAME_SIZE + " characters in length.", "Invalid List Name", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						e.CancelEdit = true;
 					}
 				} else {

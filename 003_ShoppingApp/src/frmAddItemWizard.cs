@@ -14,6 +14,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Shopping.Structures;
 using Shopping.Central.Core;
+using Shopping.MiscUtils;
+using Shopping.Settings;
 
 namespace ShoppingApp
 {
@@ -94,7 +96,7 @@ namespace ShoppingApp
             // Shows the warning icon for a blank name or one over 50 characters after trimming,
             // the same limits btnNext_Click enforces; for example, "   " trims to length 0 and
             // shows it.
-            pctNameNotOK.Visible = this.ddlName.Text.Trim().Length == 0 || this.ddlName.Text.Trim().Length > 50;
+            pctNameNotOK.Visible = this.ddlName.Text.Trim().Length == 0 || this.ddlName.Text.Trim().Length > DataFileValidator.ITEM_NAME_SIZE;
 
             // Picking a known item preselects the category it is already linked to; with no link
             // the category box is left as it was.
@@ -120,13 +122,13 @@ namespace ShoppingApp
             {
                 if (this.ddlName.Text.Trim().Length > 0)
                 {
-                    if (this.ddlName.Text.Trim().Length <= 50)
+                    if (this.ddlName.Text.Trim().Length <= DataFileValidator.ITEM_NAME_SIZE)
                     {
-                        if (this.cboCategories.Text.Trim().Length <= 50)
+                        if (this.cboCategories.Text.Trim().Length <= DataFileValidator.CATEGORY_NAME_SIZE)
                         {
-                            if (this.txtBarcode.Text.Trim().Length <= 50)
+                            if (this.txtBarcode.Text.Trim().Length <= DataFileValidator.BARCODE_SIZE)
                             {
-                                if (this.txtQuantity.Text.Trim().Length <= 50)
+                                if (this.txtQuantity.Text.Trim().Length <= DataFileValidator.LIST_ITEM_QUANITY_SIZE)
                                 {
                                     // Opens a group so the item, category and list-item
                                     // notifications below go out as one unit; StopEventGroup
@@ -235,19 +237,19 @@ namespace ShoppingApp
                                     this.txtBarcode.Focus();
                                 }
                                 else
-                                    MessageBox.Show("Quantity cannot be more than " + 50 + " characters in length.",
+                                    MessageBox.Show("Quantity cannot be more than " + DataFileValidator.LIST_ITEM_QUANITY_SIZE + " characters in length.",
                                         "Invalid Quantity", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             }
                             else
-                                MessageBox.Show("Barcode cannot be more than " + 50 + " characters in length.",
+                                MessageBox.Show("Barcode cannot be more than " + DataFileValidator.BARCODE_SIZE + " characters in length.",
                                     "Invalid Barcode", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         else
-                            MessageBox.Show("Category name cannot be more than " + 50 + " characters in length.",
+                            MessageBox.Show("Category name cannot be more than " + DataFileValidator.CATEGORY_NAME_SIZE + " characters in length.",
                                 "Invalid Category", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
-                        MessageBox.Show("Item name cannot be more than " + 50 + " characters in length.",
+                        MessageBox.Show("Item name cannot be more than " + DataFileValidator.ITEM_NAME_SIZE + " characters in length.",
                             "Invalid Item Name", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 else
@@ -268,7 +270,7 @@ namespace ShoppingApp
             string text = this.cboCategories.Text.Trim();
             BaseCategory bc = GlobalCategoryList.GetCategory(text);
             if (bc == null && text.Length > 0 &&
-                    !text.ToLower().Equals("Miscellaneous".ToLower()))
+                    !text.ToLower().Equals(GlobalSettings.MISC.ToLower()))
             {
                 bc = new AccessCategory(text);
                 GlobalCategoryList.AddCategory(bc);

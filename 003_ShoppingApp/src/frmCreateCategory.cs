@@ -9,6 +9,8 @@ using System.Windows.Forms;
 
 using Shopping.Central.Core;
 using Shopping.Structures;
+using Shopping.MiscUtils;
+using Shopping.Settings;
 
 namespace ShoppingApp
 {
@@ -152,7 +154,7 @@ namespace ShoppingApp
         {
             string name = txtCategoryName.Text.Trim();
 
-            if (name.ToLower().Equals("Miscellaneous".ToLower()))
+            if (name.ToLower().Equals(GlobalSettings.MISC.ToLower()))
             {
                 MessageBox.Show("You cannot create a category called 'Miscellaneous' because it is reserved for items without an explicit category.",
                     "Invalid Category", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -162,9 +164,9 @@ namespace ShoppingApp
                 MessageBox.Show("Category name cannot be blank.", "Invalid Category",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
-            else if (name.Length > 50)
+            else if (name.Length > DataFileValidator.CATEGORY_NAME_SIZE)
             {
-                MessageBox.Show("Category name cannot be more than " + 50 + " characters in length.", "Invalid Category",
+                MessageBox.Show("Category name cannot be more than " + DataFileValidator.CATEGORY_NAME_SIZE + " characters in length.", "Invalid Category",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else if (GlobalCategoryList.Contains(name))

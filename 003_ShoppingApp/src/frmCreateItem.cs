@@ -12,6 +12,8 @@ using System.Windows.Forms;
 
 using Shopping.Central.Core;
 using Shopping.Structures;
+using Shopping.MiscUtils;
+using Shopping.Settings;
 
 namespace ShoppingApp
 {
@@ -262,8 +264,8 @@ namespace ShoppingApp
             if (barcode.Length == 0)
                 MessageBox.Show("Barcode cannot be blank.", "Invalid Barcode",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            else if (barcode.Length > 50)
-                MessageBox.Show("Barcode cannot be more than " + 50 + " characters in length.", "Invalid Barcode",
+            else if (barcode.Length > DataFileValidator.BARCODE_SIZE)
+                MessageBox.Show("Barcode cannot be more than " + DataFileValidator.BARCODE_SIZE + " characters in length.", "Invalid Barcode",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             else if (lstBarcodes.Items.Contains(barcode))
                 MessageBox.Show("The barcode '" + barcode + "' is already in the list.", "Invalid Barcode",
@@ -303,9 +305,9 @@ namespace ShoppingApp
                 MessageBox.Show("Item name cannot be blank.", "Invalid Item Name",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
-            else if (name.Length > 50)
+            else if (name.Length > DataFileValidator.ITEM_NAME_SIZE)
             {
-                MessageBox.Show("Item name cannot be more than " + 50 + " characters in length.", "Invalid Item Name",
+                MessageBox.Show("Item name cannot be more than " + DataFileValidator.ITEM_NAME_SIZE + " characters in length.", "Invalid Item Name",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else if (GlobalItemList.Contains(name))
@@ -313,9 +315,9 @@ namespace ShoppingApp
                 MessageBox.Show("There is already an item called '" + name + "'.", "Invalid Item Name",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
-            else if (category_name.Length > 50)
+            else if (category_name.Length > DataFileValidator.CATEGORY_NAME_SIZE)
             {
-                MessageBox.Show("Category name cannot be more than " + 50 + " characters in length.", "Invalid Category Name",
+                MessageBox.Show("Category name cannot be more than " + DataFileValidator.CATEGORY_NAME_SIZE + " characters in length.", "Invalid Category Name",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else
@@ -337,7 +339,7 @@ namespace ShoppingApp
 
             BaseCategory bc = GlobalCategoryList.GetCategory(category_name);
             if (bc == null && category_name.Length > 0 &&
-                !category_name.ToLower().Equals("Miscellaneous".ToLower()))
+                !category_name.ToLower().Equals(GlobalSettings.MISC.ToLower()))
             {
                 bc = new AccessCategory(category_name);
                 GlobalCategoryList.AddCategory(bc);

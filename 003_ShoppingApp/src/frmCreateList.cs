@@ -5,6 +5,7 @@
  */
 using System;
 using System.Windows.Forms;
+using Shopping.MiscUtils;
 
 namespace ShoppingApp
 {
@@ -168,9 +169,9 @@ namespace ShoppingApp
                 MessageBox.Show("List name cannot be blank.", "Invalid List Name",
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
-            else if (name.Length > 50)
+            else if (name.Length > DataFileValidator.LIST_NAME_SIZE)
             {
-                MessageBox.Show("List name cannot be more than " + 50 + " characters in length.",
+                MessageBox.Show("List name cannot be more than " + DataFileValidator.LIST_NAME_SIZE + " characters in length.",
                                 "Invalid List Name", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else

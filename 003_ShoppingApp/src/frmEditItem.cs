@@ -14,6 +14,7 @@ using System.Windows.Forms;
  
 using Shopping.Central.Core;
 using Shopping.Structures;
+using Shopping.MiscUtils;
 
 using Utils = Shopping.MiscUtils.Utils;
 
@@ -628,11 +629,11 @@ namespace ShoppingApp
 			string item_name = txtItemName.Text.Trim();
 			if (item_name.Length > 0)
 			{
-				if (item_name.Length <= 50)
+				if (item_name.Length <= DataFileValidator.ITEM_NAME_SIZE)
 				{
-					if (cboItemCategory.Text.Trim().Length <= 50)
+					if (cboItemCategory.Text.Trim().Length <= DataFileValidator.CATEGORY_NAME_SIZE)
 					{
-						if (txtBarcode.Text.Trim().Length <= 50)
+						if (txtBarcode.Text.Trim().Length <= DataFileValidator.BARCODE_SIZE)
 						{
 							BaseCategory bc = null;
 							bool item_edited = false;
@@ -757,7 +758,7 @@ namespace ShoppingApp
 							ok_to_close = false;
 							MessageBox.
 							    Show("Barcode cannot be more than " +
-							         50 +
+							         DataFileValidator.BARCODE_SIZE +
 							         " characters in length.",
 							         "Invalid Barcode",
 							         MessageBoxButtons.OK,
@@ -768,7 +769,7 @@ namespace ShoppingApp
 					{
 						ok_to_close = false;
 						MessageBox.Show("Category name cannot be more than " +
-						                50 +
+						                DataFileValidator.CATEGORY_NAME_SIZE +
 						                " characters in length.",
 						                "Invalid Category Name",
 						                MessageBoxButtons.OK,
@@ -779,7 +780,7 @@ namespace ShoppingApp
 				{
 					ok_to_close = false;
 					MessageBox.Show("Item name cannot be more than " +
-					                50 +
+					                DataFileValidator.ITEM_NAME_SIZE +
 					                " characters in length.",
 					                "Invalid Item Name", MessageBoxButtons.OK,
 					                MessageBoxIcon.Warning);

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 using Shopping.Central.Core;
 using Shopping.Structures;
+using Shopping.MiscUtils;
 
 namespace ShoppingApp
 {
@@ -196,8 +197,8 @@ namespace ShoppingApp
             if (barcode.Length == 0)
                 MessageBox.Show("Barcode cannot be blank.", "Invalid Barcode",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            else if (barcode.Length > 50)
-                MessageBox.Show("Barcode cannot be more than " + 50 + " characters in length.", "Invalid Barcode",
+            else if (barcode.Length > DataFileValidator.BARCODE_SIZE)
+                MessageBox.Show("Barcode cannot be more than " + DataFileValidator.BARCODE_SIZE + " characters in length.", "Invalid Barcode",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             else if (lstBarcodes.Items.Contains(barcode))
                 MessageBox.Show("The barcode '" + barcode + "' is already in the list.", "Invalid Barcode",

@@ -9,6 +9,8 @@ using System.Windows.Forms;
 
 using Shopping.Central.Core;
 using Shopping.Structures;
+using Shopping.MiscUtils;
+using Shopping.Settings;
 
 namespace ShoppingApp
 {
@@ -219,14 +221,14 @@ namespace ShoppingApp
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            if (txtQuantity.Text.Trim().Length > 50)
+            if (txtQuantity.Text.Trim().Length > DataFileValidator.LIST_ITEM_QUANITY_SIZE)
             {
-                MessageBox.Show("Quantity cannot be more than " + 50 + " characters in length.", "Invalid Quantity",
+                MessageBox.Show("Quantity cannot be more than " + DataFileValidator.LIST_ITEM_QUANITY_SIZE + " characters in length.", "Invalid Quantity",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
-            else if (cboCategory.Text.Trim().Length > 50)
+            else if (cboCategory.Text.Trim().Length > DataFileValidator.CATEGORY_NAME_SIZE)
             {
-                MessageBox.Show("Category name cannot be more than " + 50 + " characters in length.", "Invalid Category Name",
+                MessageBox.Show("Category name cannot be more than " + DataFileValidator.CATEGORY_NAME_SIZE + " characters in length.", "Invalid Category Name",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else
@@ -286,7 +288,7 @@ namespace ShoppingApp
         private BaseCategory GetCategory()
         {
             string text = cboCategory.Text.Trim();
-            if (text.Length == 0 || text.ToLower().Equals("Miscellaneous".ToLower()))
+            if (text.Length == 0 || text.ToLower().Equals(GlobalSettings.MISC.ToLower()))
                 return null;
 
             BaseCategory bc = GlobalCategoryList.GetCategory(text);
