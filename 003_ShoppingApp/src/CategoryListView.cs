@@ -181,7 +181,7 @@ namespace ShoppingApp
         void Application_Idle(object sender, EventArgs e)
         {
             // Defect #7
-            SelectionElement element = Serializer.DeserlalizeFromClipboard();
+            SelectionElement element = Serializer.DeserializeFromClipboard();
             // Paste is enabled only when the clipboard holds something the serializer can read
             // back and whose type is Category; an empty clipboard or an element of another type,
             // such as a list item, leaves it disabled.
@@ -310,8 +310,7 @@ namespace ShoppingApp
             foreach (ListViewItem item in lsvCategories.SelectedItems)
             {
                 BaseCategory category = htCategories[item] as BaseCategory;
-                CategorySelectionElement celement = new CategorySelectionElement(category, false);
-                selection.AddSelectionElement(celement);
+                selection.AddSelectionElement(new CategorySelectionElement(category, false));
             }
             // Cut is given the sink while Copy is not, because Cut goes through the hub and Copy
             // only calls the group itself.
@@ -326,8 +325,7 @@ namespace ShoppingApp
             foreach (ListViewItem item in lsvCategories.SelectedItems)
             {
                 BaseCategory category = htCategories[item] as BaseCategory;
-                CategorySelectionElement celement = new CategorySelectionElement(category, false);
-                selection.AddSelectionElement(celement);
+                selection.AddSelectionElement(new CategorySelectionElement(category, false));
             }
             // Nothing is removed from the list here; the selection is only handed to the group.
             selection.Copy();
@@ -340,7 +338,7 @@ namespace ShoppingApp
             // The clipboard is read again at click time rather than trusting the idle check, so
             // contents that changed since the last idle pass are still filtered by type before
             // pasting.
-            SelectionElement element = Serializer.DeserlalizeFromClipboard();
+            SelectionElement element = Serializer.DeserializeFromClipboard();
             if (element != null && element.Type == SelectionElementType.Category)
             {
                 element.Paste(this.sink);
@@ -495,8 +493,7 @@ namespace ShoppingApp
                 }
                 // Whether the edit was accepted or not, the edited category is sent to the hub
                 // again as the single selection.
-                CategorySelectionElement element = new CategorySelectionElement(bc);
-                this.sink.SelectionElementSelected(element, null);
+                this.sink.SelectionElementSelected(new CategorySelectionElement(bc), null);
             }
             // These closing steps always run, including after a null label: they end the hub's
             // edit, clear the flag so shortcuts work again, and restore cut, copy and delete to
@@ -642,8 +639,7 @@ namespace ShoppingApp
         /// <returns></returns>
         private BaseCategory GetCategory(ListViewItem lsi)
         {
-            BaseCategory category = htCategories[lsi] as BaseCategory;
-            return category;
+            return htCategories[lsi] as BaseCategory;
         }
 
         /// <summary>

@@ -280,7 +280,7 @@ namespace ShoppingApp
             this.txtQuery.Size = new System.Drawing.Size(25, 20);
             this.txtQuery.TabIndex = 3;
             this.tltQuery.SetToolTip(this.txtQuery, "Enter item name or barcode to query item list.");
-            this.txtQuery.TextChanged += new System.EventHandler(this.txtName_TextChanged);
+            this.txtQuery.TextChanged += new System.EventHandler(this.txtQuery_TextChanged);
             this.txtQuery.KeyUp += new KeyEventHandler(this.txtQuery_KeyUp);
             // 
             // lblItemFilter

@@ -205,7 +205,7 @@ namespace ShoppingApp
         /// </summary>
         private void Application_Idle(object sender, EventArgs e)
         {
-            SelectionElement element = Serializer.DeserlalizeFromClipboard();
+            SelectionElement element = Serializer.DeserializeFromClipboard();
             if (element != null && element.Type == SelectionElementType.Item)
             {
                 this.mnuItemPaste.Enabled = true;
@@ -227,7 +227,7 @@ namespace ShoppingApp
         /// Runs on every keystroke in the query box and rebuilds the rows for the new query, since
         /// another query can match as many items as the last one.
         /// </summary>
-        private void txtName_TextChanged(object sender, EventArgs e)
+        private void txtQuery_TextChanged(object sender, EventArgs e)
         {
             PopulateItems(this.txtQuery.Text, false);
         }
@@ -515,7 +515,7 @@ namespace ShoppingApp
         /// </summary>
         private void Paste()
         {
-            SelectionElement element = Serializer.DeserlalizeFromClipboard();
+            SelectionElement element = Serializer.DeserializeFromClipboard();
             if (element != null && element.Type == SelectionElementType.Item)
             {
                 element.Paste(this.sink);

@@ -30,7 +30,7 @@ namespace ShoppingApp
         /// </summary>
         private void print_doc_PrintPage(object sender, PrintPageEventArgs e)
         {
-            shopping_list_panel.NextPage((Graphics)e.Graphics, (RectangleF)e.MarginBounds);
+            shopping_list_panel.NextPage(e.Graphics, e.MarginBounds);
             e.HasMorePages = !shopping_list_panel.FinishedPrinting;
         }
 

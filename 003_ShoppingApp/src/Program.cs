@@ -45,8 +45,8 @@ namespace ShoppingApp
             // that now.
             if (GlobalSettings.AutomaticUpdateChecking)
             {
-                var apprequest = new ListItUpdater.UpdateChecker();
-                apprequest.PromptForUpdateCheck();
+                var updateChecker = new ListItUpdater.UpdateChecker();
+                updateChecker.PromptForUpdateCheck();
             }
 
             GlobalSettings.EventConsoleMode = false;
@@ -87,12 +87,12 @@ namespace ShoppingApp
 
             protected override void OnCreateMainForm()
             {
-                var apprequest = new ListItUpdater.UpdateChecker();
+                var updateChecker = new ListItUpdater.UpdateChecker();
                 // On the update path MainForm stays null, which makes Run throw the
                 // NoStartupFormException caught in Main.
-                if (!Program.noUpdateInstall && apprequest.IsLocalUpdateAvailable())
+                if (!Program.noUpdateInstall && updateChecker.IsLocalUpdateAvailable())
                 {
-                    apprequest.InstallUpdates();
+                    updateChecker.InstallUpdates();
                 }
                 else
                 {

@@ -42,10 +42,9 @@ namespace ShoppingApp
         {
             if (this.shopping_list_panel.List != null)
             {
-                DialogResult result = RenameListDialog.Show(this.shopping_list_panel.List.Name);
                 // Any result other than Cancel counts as confirmed; an unchanged name does
                 // nothing.
-                if (result != DialogResult.Cancel)
+                if (RenameListDialog.Show(this.shopping_list_panel.List.Name) != DialogResult.Cancel)
                 {
                     if (this.shopping_list_panel.List.Name.Equals(RenameListDialog.ListName) == false)
                     {

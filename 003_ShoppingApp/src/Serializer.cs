@@ -12,10 +12,10 @@ namespace ShoppingApp
     {
         public static bool DataOnClipboard
         {
-            get { return DeserlalizeFromClipboard() != null; }
+            get { return DeserializeFromClipboard() != null; }
         }
 
-        public static SelectionElement DeserlalizeFromClipboard()
+        public static SelectionElement DeserializeFromClipboard()
         {
             try
             {

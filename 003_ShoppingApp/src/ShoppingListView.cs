@@ -359,10 +359,10 @@ namespace ShoppingApp {
             this.Controls.Add(this.vertical_scroll_bar);
             this.Controls.Add(this.shopping_list_panel);
             this.Name = "ShoppingListView";
-            this.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.ShoppingListView3_MouseWheel);
-            this.DragDrop += new System.Windows.Forms.DragEventHandler(this.ShoppingListView3_DragDrop);
-            this.Resize += new System.EventHandler(this.ShoppingListView3_Resize);
-            this.DragEnter += new System.Windows.Forms.DragEventHandler(this.ShoppingListView3_DragEnter);
+            this.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.ShoppingListView_MouseWheel);
+            this.DragDrop += new System.Windows.Forms.DragEventHandler(this.ShoppingListView_DragDrop);
+            this.Resize += new System.EventHandler(this.ShoppingListView_Resize);
+            this.DragEnter += new System.Windows.Forms.DragEventHandler(this.ShoppingListView_DragEnter);
             this.ctmItem.ResumeLayout(false);
             this.ctmList.ResumeLayout(false);
             this.ResumeLayout(false);
@@ -412,7 +412,7 @@ namespace ShoppingApp {
         /// or any other element type disables both.
         /// </summary>
         private void Application_Idle(object sender, EventArgs e) {
-            SelectionElement element = Serializer.DeserlalizeFromClipboard();
+            SelectionElement element = Serializer.DeserializeFromClipboard();
             if (element != null && element.Type == SelectionElementType.ListItem) {
                 mnuItemPaste.Enabled = true;
                 mnuListPaste.Enabled = true;
@@ -530,13 +530,13 @@ namespace ShoppingApp {
 
         #region Mouse Drag Events
         // Full list
-        private void ShoppingListView3_DragEnter(object sender, DragEventArgs e) {
+        private void ShoppingListView_DragEnter(object sender, DragEventArgs e) {
             // Drags over the control's own area are answered regardless of ReadOnly; the drop
             // handler below still refuses them when read-only.
             HandleDragEnter(e);
         }
 
-        private void ShoppingListView3_DragDrop(object sender, DragEventArgs e) {
+        private void ShoppingListView_DragDrop(object sender, DragEventArgs e) {
             if (!ReadOnly) {
                 HandleDragDrop(e);
             }
@@ -565,7 +565,7 @@ namespace ShoppingApp {
         /// the gap. Example: a 400 by 300 control with 17-pixel bars gets a vertical bar at x 383
         /// with height 283, and a horizontal bar at y 283 with width 383.
         /// </summary>
-        private void ShoppingListView3_Resize(object sender, EventArgs e) {
+        private void ShoppingListView_Resize(object sender, EventArgs e) {
             vertical_scroll_bar.Left = this.Width - vertical_scroll_bar.Width;
             vertical_scroll_bar.Height = this.Height - horizontal_scroll_bar.Height;
             horizontal_scroll_bar.Top = this.Height - horizontal_scroll_bar.Height;
@@ -696,7 +696,7 @@ namespace ShoppingApp {
         /// which becomes 0. Value 600 with delta -120 gives 720; with Maximum 740 and LargeChange
         /// 123, that becomes 617.
         /// </summary>
-        private void ShoppingListView3_MouseWheel(object sender, MouseEventArgs e) {
+        private void ShoppingListView_MouseWheel(object sender, MouseEventArgs e) {
             if (vertical_scroll_bar.Enabled) {
                 int value = vertical_scroll_bar.Value - e.Delta;
                 if (value >= vertical_scroll_bar.Minimum && value <= vertical_scroll_bar.Maximum - vertical_scroll_bar.LargeChange) {
@@ -732,9 +732,9 @@ namespace ShoppingApp {
             // resolution, so the 1 ms interval really means as often as the message loop delivers
             // ticks.
             int scrollAmount = 10;
-            int temp = shopping_list_panel.SelectionEndX - horizontal_scroll_bar.Value;
-            int temp2 = shopping_list_panel.SelectionEndY - vertical_scroll_bar.Value;
-            if (temp < 0) {
+            int viewX = shopping_list_panel.SelectionEndX - horizontal_scroll_bar.Value;
+            int viewY = shopping_list_panel.SelectionEndY - vertical_scroll_bar.Value;
+            if (viewX < 0) {
                 if (horizontal_scroll_bar.Enabled) {
                     int x = horizontal_scroll_bar.Value - scrollAmount;
                     if (x >= horizontal_scroll_bar.Minimum && x <= horizontal_scroll_bar.Maximum - horizontal_scroll_bar.LargeChange) {
@@ -742,7 +742,7 @@ namespace ShoppingApp {
                         ScrollHorizontal();
                     }
                 }
-            } else if (temp > this.Width) {
+            } else if (viewX > this.Width) {
                 if (horizontal_scroll_bar.Enabled) {
                     int x = horizontal_scroll_bar.Value + scrollAmount;
                     if (x >= horizontal_scroll_bar.Minimum && x <= horizontal_scroll_bar.Maximum - horizontal_scroll_bar.LargeChange) {
@@ -754,7 +754,7 @@ namespace ShoppingApp {
 
             // The vertical check is independent of the horizontal one, so a selection dragged past
             // a corner scrolls both ways in the same tick.
-            if (temp2 < 0) {
+            if (viewY < 0) {
                 if (vertical_scroll_bar.Enabled) {
                     int y = vertical_scroll_bar.Value - scrollAmount;
                     if (y >= vertical_scroll_bar.Minimum && y <= vertical_scroll_bar.Maximum - vertical_scroll_bar.LargeChange) {
@@ -762,7 +762,7 @@ namespace ShoppingApp {
                         ScrollVertical();
                     }
                 }
-            } else if (temp2 > this.Height) {
+            } else if (viewY > this.Height) {
                 if (vertical_scroll_bar.Enabled) {
                     int y = vertical_scroll_bar.Value + scrollAmount;
                     if (y >= vertical_scroll_bar.Minimum && y <= vertical_scroll_bar.Maximum - vertical_scroll_bar.LargeChange) {
@@ -982,14 +982,13 @@ namespace ShoppingApp {
         /// <summary>
         /// Wraps each selected item in a ListItemSelectionElement built with a second argument of
         /// false and collects them in one ListItem group, whose Copy writes it out. Paste and
-        /// Application_Idle read it back through Serializer.DeserlalizeFromClipboard.
+        /// Application_Idle read it back through Serializer.DeserializeFromClipboard.
         /// </summary>
         public void Copy() {
             // Copy a list of the selected items
             SelectionElementGroup group = new SelectionElementGroup(SelectionElementType.ListItem);
             foreach (BaseListItem listItem in shopping_list_panel.SelectedItems) {
-                ListItemSelectionElement sel = new ListItemSelectionElement(listItem, false);
-                group.AddSelectionElement(sel);
+                group.AddSelectionElement(new ListItemSelectionElement(listItem, false));
             }
             group.Copy();
         }
@@ -1000,7 +999,7 @@ namespace ShoppingApp {
         /// clipboard does nothing.
         /// </summary>
         public void Paste() {
-            SelectionElement element = Serializer.DeserlalizeFromClipboard();
+            SelectionElement element = Serializer.DeserializeFromClipboard();
             if (element != null && element.Type == SelectionElementType.ListItem) {
                 element.Paste(this.sink);
             }
@@ -1370,7 +1369,7 @@ namespace ShoppingApp {
 
         #endregion
 
-        #region IListListener Members
+        #region IShoppingListener Members
         public void ListItemDeleted(Shopping.Structures.BaseListItem item) {
 
             shopping_list_panel.Redraw();
@@ -1599,7 +1598,7 @@ namespace ShoppingApp {
         }
 
         #endregion
-        #region IPrint Members
+        #region Print Options
         /// <summary>
         /// Forwarded to the panel's print option for checkboxes.
         /// </summary>
@@ -1629,16 +1628,15 @@ namespace ShoppingApp {
         /// </summary>
         public bool DataOnClipboard {
             get {
-                object obj = Clipboard.GetData("SHOPPING_LIST_ITEMS");
-                return obj != null;
+                return Clipboard.GetData(SelectionElement.CLIPBOARD_FORMAT) != null;
             }
         }
 
 
-        #region IShoppingListener Members
+        #region IApplicationListener Members
 
         /// <summary>
-        /// These IShoppingListener callbacks need no change to the view and are left empty.
+        /// These IApplicationListener callbacks need no change to the view and are left empty.
         /// </summary>
         public void TabSelected(ListTab tab) {
         }

@@ -325,8 +325,8 @@ namespace ShoppingApp
                 }
                 // Each entry is built with no category and handed to the sink one at a time,
                 // before the dialog closes.
-                list_item = new XMLListItem(shopping_list, item, (BaseCategory)null, quantity, notes);
-                sink.ListItemAdded(list_item, shopping_list, 0, (IShoppingListener)null);
+                list_item = new XMLListItem(shopping_list, item, null, quantity, notes);
+                sink.ListItemAdded(list_item, shopping_list, 0, null);
             }
             Close();
         }

@@ -298,7 +298,7 @@ namespace ShoppingApp
 
         #endregion
 
-        #region Mishellaneous Methods
+        #region Miscellaneous Methods
 
         /// <returns>True if closure is confirmed.</returns>
         private bool ConfirmClosure()
@@ -322,8 +322,6 @@ namespace ShoppingApp
             // a code followed by Enter leads straight to the name.
             if (e.KeyCode == Keys.Return)
             {
-                String barcode = this.txtBarcode.Text;
-
                 this.ddlName.Focus();
 
                 PopulateItemsByBarcode(this.txtBarcode.Text);

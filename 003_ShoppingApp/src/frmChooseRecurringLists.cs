@@ -124,11 +124,11 @@ namespace ShoppingApp
                         {
                             // The linked entry is read while the link still exists, and it is
                             // passed to the sink together with the chosen list.
-                            BaseShoppingList list2 = currentList.GetRecurringList(list);
+                            BaseShoppingList related_list = currentList.GetRecurringList(list);
 
                             currentList.RemoveRecurringList(list);
 
-                            sink.RecurringListRemovedFromList(currentList, list, list2, this);
+                            sink.RecurringListRemovedFromList(currentList, list, related_list, this);
                         }
                     }
                 }
@@ -302,14 +302,14 @@ namespace ShoppingApp
                 // the first match is removed and reported.
                 for (int i = 0; i < currentList.RecurringListCount; i++)
                 {
-                    BaseShoppingList list2 = currentList.GetRecurringListAt(i);
-                    if (list2.Equals(list))
+                    BaseShoppingList recurring_list = currentList.GetRecurringListAt(i);
+                    if (recurring_list.Equals(list))
                     {
-                        BaseShoppingList list3 = currentList.GetRecurringList(list2);
+                        BaseShoppingList related_list = currentList.GetRecurringList(recurring_list);
 
-                        currentList.RemoveRecurringList(list2);
+                        currentList.RemoveRecurringList(recurring_list);
 
-                        sink.RecurringListRemovedFromList(currentList, list2, list3, this);
+                        sink.RecurringListRemovedFromList(currentList, recurring_list, related_list, this);
 
                         break;
                     }

@@ -596,9 +596,7 @@ namespace ShoppingApp
 					
 					for (int x = 0; x < lstBarcodes.SelectedItems.Count; x++)
 					{
-						object o = lstBarcodes.SelectedItems[x];
-						
-						l.Add(o);
+						l.Add(lstBarcodes.SelectedItems[x]);
 					}
 						
 					foreach (object s in l)

@@ -1310,7 +1310,7 @@ namespace ShoppingApp
         /// </summary>
         private void Paste()
         {
-            SelectionElement se = Serializer.DeserlalizeFromClipboard();
+            SelectionElement se = Serializer.DeserializeFromClipboard();
 
             if (se != null)
                 se.Paste(sink);
@@ -1857,9 +1857,7 @@ namespace ShoppingApp
         {
             selection_element = se;
 
-            bool enabled = (selection_element != null);
-
-            mnuEditDelete.Enabled = enabled;
+            mnuEditDelete.Enabled = (selection_element != null);
 
             if (selection_element != null && selection_element.ClipboardCapable)
             {

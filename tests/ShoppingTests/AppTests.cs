@@ -153,7 +153,7 @@ namespace ShoppingTests
             XMLShoppingList other = new XMLShoppingList("Other");
             new ListItemSelectionElement(other.AddListItem(Item("Milk", null), null, "3", "fresh"), false).Copy();
 
-            Serializer.DeserlalizeFromClipboard().Paste(views);
+            Serializer.DeserializeFromClipboard().Paste(views);
             Assert.Equal(1, list.ListItemCount);
             Assert.Equal("fresh", list.GetListItemAt(0).Notes);
             List<int> tops;
@@ -371,7 +371,7 @@ namespace ShoppingTests
         public void TheClipboardReaderNeverThrows()
         {
             Clipboard.SetData(Shopping.Central.Core.SelectionElement.CLIPBOARD_FORMAT, "not an element");
-            Assert.Null(Serializer.DeserlalizeFromClipboard());
+            Assert.Null(Serializer.DeserializeFromClipboard());
             Assert.False(Serializer.DataOnClipboard);
         }
 
