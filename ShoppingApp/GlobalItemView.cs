@@ -795,7 +795,7 @@ namespace ShoppingApp
         public void ListRenamed(BaseShoppingList list, string oldName, string newName)
         {
         }
-        public void ListItemVisibileChanged(BaseListItem item, bool oldVisible, bool newVisible)
+        public void ListItemVisibleChanged(BaseListItem item, bool oldVisible, bool newVisible)
         {
         }
         public void ListDeselected()

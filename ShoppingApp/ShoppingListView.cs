@@ -1344,7 +1344,7 @@ namespace ShoppingApp {
 
         }
 
-        public void ListItemVisibileChanged(Shopping.Structures.BaseListItem item, bool oldVisible, bool newVisible) {
+        public void ListItemVisibleChanged(Shopping.Structures.BaseListItem item, bool oldVisible, bool newVisible) {
 
             shopping_list_panel.Redraw();
         }

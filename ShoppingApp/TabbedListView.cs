@@ -135,7 +135,7 @@ namespace ShoppingApp {
 			recurring_list_view.ListItemDeleted(item);
 		}
 
-		public void ListItemVisibileChanged(BaseListItem item, bool oldVisible, bool newVisible) {
+		public void ListItemVisibleChanged(BaseListItem item, bool oldVisible, bool newVisible) {
 		}
 
 		/// <summary>

@@ -1032,7 +1032,7 @@ namespace ShoppingApp
         {
             
         }
-        public void ListItemVisibileChanged(BaseListItem item, bool oldVisible, bool newVisible)
+        public void ListItemVisibleChanged(BaseListItem item, bool oldVisible, bool newVisible)
         {
             
         }

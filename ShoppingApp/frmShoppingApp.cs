@@ -795,7 +795,7 @@ namespace ShoppingApp
         public void ListItemNotesUpdated(BaseListItem item, string oldNotes, string newNotes)
         {
         }
-        public void ListItemVisibileChanged(BaseListItem item, bool oldVisible, bool newVisible)
+        public void ListItemVisibleChanged(BaseListItem item, bool oldVisible, bool newVisible)
         {
         }
         /// <summary>

@@ -20,7 +20,7 @@ namespace ShoppingTests
             public void ListItemQuantityUpdated(BaseListItem item, string oldQuantity, string newQuantity) { }
             public void ListItemCategoryUpdated(BaseListItem item, BaseCategory oldCategory, BaseCategory newCategory) { }
             public void ListItemNotesUpdated(BaseListItem item, string oldNotes, string newNotes) { }
-            public void ListItemVisibileChanged(BaseListItem item, bool oldVisible, bool newVisible) { }
+            public void ListItemVisibleChanged(BaseListItem item, bool oldVisible, bool newVisible) { }
             public void ListDeleted(BaseShoppingList list) { }
             public void ListItemDeleted(BaseListItem item) { }
             public void ListOpened(BaseShoppingList list) { }

@@ -11,7 +11,7 @@ namespace Shopping.Central.Core
         void ListItemQuantityUpdated(BaseListItem item, string oldQuantity, string newQuantity);
         void ListItemCategoryUpdated(BaseListItem item, BaseCategory oldCategory, BaseCategory newCategory);
         void ListItemNotesUpdated(BaseListItem item, string oldNotes, string newNotes);
-        void ListItemVisibileChanged(BaseListItem item, bool oldVisible, bool newVisible);
+        void ListItemVisibleChanged(BaseListItem item, bool oldVisible, bool newVisible);
 
         void ListDeleted(BaseShoppingList list);
         void ListItemDeleted(BaseListItem item);

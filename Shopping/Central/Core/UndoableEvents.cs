@@ -365,7 +365,7 @@ namespace Shopping.Central.Core
             {
                 IShoppingListener lsnr = sink.GetShoppingListenerAt(i);
                 if (!lsnr.Equals(ignore))
-                    lsnr.ListItemVisibileChanged(item, old_visible, new_visible);
+                    lsnr.ListItemVisibleChanged(item, old_visible, new_visible);
             }
         }
 
@@ -375,7 +375,7 @@ namespace Shopping.Central.Core
             for (int i = 0; i < sink.ShoppingListenerCount; i++)
             {
                 IShoppingListener lsnr = sink.GetShoppingListenerAt(i);
-                lsnr.ListItemVisibileChanged(item, new_visible, old_visible);
+                lsnr.ListItemVisibleChanged(item, new_visible, old_visible);
                 // This is hack so that the gui has time to react before selecting
                 // the newly readded item
                 lsnr.ListSelected(item.List);
@@ -388,7 +388,7 @@ namespace Shopping.Central.Core
             for (int i = 0; i < sink.ShoppingListenerCount; i++)
             {
                 IShoppingListener lsnr = sink.GetShoppingListenerAt(i);
-                lsnr.ListItemVisibileChanged(item, old_visible, new_visible);
+                lsnr.ListItemVisibleChanged(item, old_visible, new_visible);
                 // This is hack so that the gui has time to react before selecting
                 // the newly readded item
                 lsnr.ListSelected(item.List);
