@@ -137,8 +137,7 @@ namespace ListItUpdater
         public byte[] GetUpdate(string update)
         {
             WebClient client = new WebClient();
-            byte[] updateData = client.DownloadData(update);
-            return updateData;
+            return client.DownloadData(update);
         }
 
         public bool PromptForUpdateCheck()
