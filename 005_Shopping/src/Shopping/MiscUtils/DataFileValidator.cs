@@ -232,8 +232,7 @@ namespace Shopping.MiscUtils
 			{
 				Catalog cat = new CatalogClass();
 
-				string conn = "";
-				conn = "Provider=Microsoft.Jet.OLEDB.4.0;";
+				string conn = "Provider=Microsoft.Jet.OLEDB.4.0;";
 				conn += "Data Source=" + filename + ";Jet OLEDB:Engine Type=5";
 
 				cat.Create(conn);
@@ -323,7 +322,7 @@ namespace Shopping.MiscUtils
 			{
 				if (index >= 0 && index < columns.Count)
 				{
-					return (ExpectedColumn)columns[index];
+					return columns[index];
 				}
 
 				return null;
