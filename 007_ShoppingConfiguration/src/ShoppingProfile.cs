@@ -10,11 +10,11 @@ namespace Shopping.Configuration
         /// </summary>
         public static string SettingsLocation {
             get {
-                string returnVale = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)+ "\\ListIt\\Settings";
-                if (!Directory.Exists(returnVale)) {
-                    Directory.CreateDirectory(returnVale);
+                string returnValue = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)+ "\\ListIt\\Settings";
+                if (!Directory.Exists(returnValue)) {
+                    Directory.CreateDirectory(returnValue);
                 }
-                return returnVale;
+                return returnValue;
            }
         }
 
@@ -23,11 +23,11 @@ namespace Shopping.Configuration
         /// </summary>
         public static string DataLocation {
             get {
-                string returnVale = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\ListIt\\Data";
-                if (!Directory.Exists(returnVale)) {
-                    Directory.CreateDirectory(returnVale);
+                string returnValue = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\ListIt\\Data";
+                if (!Directory.Exists(returnValue)) {
+                    Directory.CreateDirectory(returnValue);
                 }
-                return returnVale;
+                return returnValue;
             }
         }
 
@@ -36,11 +36,11 @@ namespace Shopping.Configuration
         /// </summary>
         public static string AllUsersLocation {
             get {
-                string returnVale = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\ListIt";
-                if (!Directory.Exists(returnVale)) {
-                    Directory.CreateDirectory(returnVale);
+                string returnValue = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\ListIt";
+                if (!Directory.Exists(returnValue)) {
+                    Directory.CreateDirectory(returnValue);
                 }
-                return returnVale;
+                return returnValue;
             }
         }
         /// <summary>
@@ -48,11 +48,11 @@ namespace Shopping.Configuration
         /// </summary>
         public static string UpdatesLocation {
             get {
-                String returnVale = Path.Combine(ShoppingProfile.AllUsersLocation, "Updates");
-                if (!Directory.Exists(returnVale)) {
-                    Directory.CreateDirectory(returnVale);
+                String returnValue = Path.Combine(ShoppingProfile.AllUsersLocation, "Updates");
+                if (!Directory.Exists(returnValue)) {
+                    Directory.CreateDirectory(returnValue);
                 }
-                return returnVale;
+                return returnValue;
             }
         }
     }
