@@ -175,7 +175,7 @@ namespace Shopping.Structures
 			get
 			{
 				if (category == null)
-					return "Miscellaneous";
+					return GlobalSettings.MISC;
 				return category.Name;
 			}
 		}
@@ -302,11 +302,7 @@ namespace Shopping.Structures
 		/// <returns></returns>
 		public override BaseListItem Clone()
 		{
-			BaseListItem bli;
-
-			bli = new BaseListItem(null, Item, Category, quantity, notes);
-
-			return bli;
+			return new BaseListItem(null, Item, Category, quantity, notes);
 		}
 		#endregion
 
@@ -692,10 +688,10 @@ namespace Shopping.Structures
 
 			//Check that this list item does not already exist in the shopping list database
 			System.Data.OleDb.OleDbCommand countCmd = new System.Data.OleDb.OleDbCommand("SELECT COUNT(*) AS ListItemCount FROM RecurringListItem WHERE ListID = " + List.ListID + " AND ListItemID = " + ListItemID, conn);
-			System.Data.OleDb.OleDbDataAdapter theda2 = new System.Data.OleDb.OleDbDataAdapter(countCmd);
-			System.Data.DataSet theds2 = new System.Data.DataSet();
-			theda2.Fill(theds2);
-			System.Data.DataTable dt = theds2.Tables[0];
+			System.Data.OleDb.OleDbDataAdapter countDa = new System.Data.OleDb.OleDbDataAdapter(countCmd);
+			System.Data.DataSet countDs = new System.Data.DataSet();
+			countDa.Fill(countDs);
+			System.Data.DataTable dt = countDs.Tables[0];
 			int iCount = 0;
 			int.TryParse(dt.Rows[0]["ListItemCount"].ToString(), out iCount);
 
@@ -770,13 +766,13 @@ namespace Shopping.Structures
 			if (id != -1)
 			{
 				OpenDatabaseConnection();
-				System.Data.OleDb.OleDbCommand cmd4 = new System.Data.OleDb.OleDbCommand("SELECT COUNT(*) AS RecurringListItemCount FROM RecurringListItem WHERE ListItemID = " + ListItemID, conn);
-				System.Data.OleDb.OleDbDataAdapter da4 = new System.Data.OleDb.OleDbDataAdapter(cmd4);
-				System.Data.DataSet ds4 = new System.Data.DataSet();
-				da4.Fill(ds4);
+				System.Data.OleDb.OleDbCommand countCmd = new System.Data.OleDb.OleDbCommand("SELECT COUNT(*) AS RecurringListItemCount FROM RecurringListItem WHERE ListItemID = " + ListItemID, conn);
+				System.Data.OleDb.OleDbDataAdapter countDa = new System.Data.OleDb.OleDbDataAdapter(countCmd);
+				System.Data.DataSet countDs = new System.Data.DataSet();
+				countDa.Fill(countDs);
 
 				int count = 0;
-				int.TryParse(ds4.Tables[0].Rows[0]["RecurringListItemCount"].ToString(), out count);
+				int.TryParse(countDs.Tables[0].Rows[0]["RecurringListItemCount"].ToString(), out count);
 
 				if (count == 0)
 				{
@@ -818,11 +814,7 @@ namespace Shopping.Structures
 		/// <returns></returns>
 		public override BaseListItem Clone()
 		{
-			BaseListItem bli;
-
-			bli = new BaseListItem(null, Item, Category, quantity, notes);
-
-			return bli;
+			return new BaseListItem(null, Item, Category, quantity, notes);
 		}
 		#endregion
 
