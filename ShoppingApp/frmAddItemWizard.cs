@@ -128,7 +128,7 @@ namespace ShoppingApp
                         {
                             if (this.txtBarcode.Text.Trim().Length <= DataFileValidator.BARCODE_SIZE)
                             {
-                                if (this.txtQuantity.Text.Trim().Length <= DataFileValidator.LIST_ITEM_QUANITY_SIZE)
+                                if (this.txtQuantity.Text.Trim().Length <= DataFileValidator.LIST_ITEM_QUANTITY_SIZE)
                                 {
                                     // Opens a group so the item, category and list-item
                                     // notifications below go out as one unit; StopEventGroup
@@ -237,7 +237,7 @@ namespace ShoppingApp
                                     this.txtBarcode.Focus();
                                 }
                                 else
-                                    MessageBox.Show("Quantity cannot be more than " + DataFileValidator.LIST_ITEM_QUANITY_SIZE + " characters in length.",
+                                    MessageBox.Show("Quantity cannot be more than " + DataFileValidator.LIST_ITEM_QUANTITY_SIZE + " characters in length.",
                                         "Invalid Quantity", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             }
                             else

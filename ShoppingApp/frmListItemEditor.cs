@@ -221,9 +221,9 @@ namespace ShoppingApp
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            if (txtQuantity.Text.Trim().Length > DataFileValidator.LIST_ITEM_QUANITY_SIZE)
+            if (txtQuantity.Text.Trim().Length > DataFileValidator.LIST_ITEM_QUANTITY_SIZE)
             {
-                MessageBox.Show("Quantity cannot be more than " + DataFileValidator.LIST_ITEM_QUANITY_SIZE + " characters in length.", "Invalid Quantity",
+                MessageBox.Show("Quantity cannot be more than " + DataFileValidator.LIST_ITEM_QUANTITY_SIZE + " characters in length.", "Invalid Quantity",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else if (cboCategory.Text.Trim().Length > DataFileValidator.CATEGORY_NAME_SIZE)

@@ -16,7 +16,7 @@ namespace Shopping.MiscUtils
 		public const int CATEGORY_NAME_SIZE = 50;
 		public const int BARCODE_SIZE = 50;
 		public const int LIST_NAME_SIZE = 50;
-		public const int LIST_ITEM_QUANITY_SIZE = 50;
+		public const int LIST_ITEM_QUANTITY_SIZE = 50;
 
 		public static bool IsDataFileValid(string filename)
 		{
@@ -283,7 +283,7 @@ namespace Shopping.MiscUtils
 				teReListItem.Columns.Append("ListID", DataTypeEnum.adSmallInt, 4);
 				teReListItem.Columns.Append("ItemID", DataTypeEnum.adSmallInt, 4);
 				teReListItem.Columns.Append("CategoryID", DataTypeEnum.adSmallInt, 4);
-				teReListItem.Columns.Append("Quantity", DataTypeEnum.adVarWChar, LIST_ITEM_QUANITY_SIZE);
+				teReListItem.Columns.Append("Quantity", DataTypeEnum.adVarWChar, LIST_ITEM_QUANTITY_SIZE);
 				teReListItem.Columns.Append("Notes", DataTypeEnum.adLongVarWChar, 0);
 				teReListItem.Columns.Append("DateAdded", DataTypeEnum.adDate, 8);
 				teReListItem.Keys.Append("PK_ListItemID", KeyTypeEnum.adKeyPrimary, "ListItemID", "RecurringListItem", "ListItemID");
