@@ -68,13 +68,13 @@ namespace ShoppingApp
         {
             if (currentList != null)
             {
-                foreach (KryptonCheckBox krptChecked in htCheckboxes.Values)
+                foreach (KryptonCheckBox chkRecurringList in htCheckboxes.Values)
                 {
-                    BaseShoppingList list = htRecurringLists[krptChecked] as BaseShoppingList;
+                    BaseShoppingList list = htRecurringLists[chkRecurringList] as BaseShoppingList;
 
                     // Ticks are rebuilt from the model every time, so ticks left over from a
                     // cancelled session are discarded.
-                    krptChecked.Checked = currentList.ContainsRecurringList(list);
+                    chkRecurringList.Checked = currentList.ContainsRecurringList(list);
                 }
             }
 
@@ -106,10 +106,10 @@ namespace ShoppingApp
         {
             if (currentList != null)
             {
-                foreach (KryptonCheckBox krptChecked in htCheckboxes.Values)
+                foreach (KryptonCheckBox chkRecurringList in htCheckboxes.Values)
                 {
-                    BaseShoppingList list = htRecurringLists[krptChecked] as BaseShoppingList;
-                    if (krptChecked.Checked)
+                    BaseShoppingList list = htRecurringLists[chkRecurringList] as BaseShoppingList;
+                    if (chkRecurringList.Checked)
                     {
                         if (!currentList.ContainsRecurringList(list))
                         {
