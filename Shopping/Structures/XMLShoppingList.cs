@@ -14,7 +14,6 @@ namespace Shopping.Structures
 
         #region Private Members
         private string filename;
-        private bool isDirty;
         #endregion Private Members
 
         public XMLShoppingList(string n, DateTime dc, string f)
@@ -36,6 +35,9 @@ namespace Shopping.Structures
 
         public override void CreateMe()
         {
+            // The list has changed
+            IsDirty = true;
+
             // Save the document
             if (GlobalSettings.AutoSave)
             {
@@ -276,7 +278,7 @@ namespace Shopping.Structures
                 {
                     base.Name = value;
 
-                    isDirty = true;
+                    IsDirty = true;
                     // Recreate this item in the file, which will recreate the correct name
                     if (GlobalSettings.AutoSave)
                     {

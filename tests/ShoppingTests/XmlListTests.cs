@@ -1,6 +1,7 @@
 using System.IO;
 using Shopping.Central.Core;
 using Shopping.DataAccess.XML;
+using Shopping.Settings;
 using Shopping.Structures;
 using Xunit;
 
@@ -87,6 +88,32 @@ namespace ShoppingTests
                 "<quantity>5</quantity><notes>lavender</notes></recurringListItem></recurringList></recurringLists></shoppingList>");
             loaded = new XMLDataLoader(sink).LoadList(file);
             Assert.Equal("5", loaded.GetListItemAt(0).Quantity);
+        }
+
+        [Fact]
+        public void WithoutAutoSaveARenameOrARemovedRowMarksALoadedListChanged()
+        {
+            string file = NewPath("week.lst");
+            BaseCategory bakery = NewCategory("Bakery");
+            new XMLShoppingList("Weekly Shop", file).AddListItem(NewItem("Bread", bakery), bakery, "1", "");
+            GlobalSettings.AutoSave = false;
+            try
+            {
+                XMLShoppingList renamed = new XMLDataLoader(sink).LoadList(file);
+                Assert.False(renamed.IsDirty);
+                renamed.Name = "Week 51";
+                Assert.True(renamed.IsDirty);
+
+                XMLShoppingList removed = new XMLDataLoader(sink).LoadList(file);
+                removed.RemoveListItem(removed.GetListItemAt(0));
+                Assert.True(removed.IsDirty);
+                removed.Save();
+                Assert.Equal(0, new XMLDataLoader(sink).LoadList(file).ListItemCount);
+            }
+            finally
+            {
+                GlobalSettings.AutoSave = true;
+            }
         }
 
         [Fact]

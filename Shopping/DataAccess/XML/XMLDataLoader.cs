@@ -323,6 +323,8 @@ namespace Shopping.DataAccess.XML
                         }
                     }
 
+                    // the list is as its file holds it
+                    list.IsDirty = false;
                     sink.EnableUndoLog();
                     return list;
                 }
