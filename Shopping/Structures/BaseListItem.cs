@@ -386,8 +386,8 @@ namespace Shopping.Structures
 				{
 					base.Visible = value;
 					IsDirty = true;
-					if (GlobalSettings.AutoSave)
-						list.CreateMe();
+					// a recurring row lies outside the rows that mark the list changed
+					list.CreateMe();
 				}
 			}
 		}

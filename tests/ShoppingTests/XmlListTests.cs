@@ -91,11 +91,16 @@ namespace ShoppingTests
         }
 
         [Fact]
-        public void WithoutAutoSaveARenameOrARemovedRowMarksALoadedListChanged()
+        public void WithoutAutoSaveARenameARemovedRowOrAHiddenRecurringRowMarksALoadedListChanged()
         {
             string file = NewPath("week.lst");
             BaseCategory bakery = NewCategory("Bakery");
-            new XMLShoppingList("Weekly Shop", file).AddListItem(NewItem("Bread", bakery), bakery, "1", "");
+            XMLShoppingList week = new XMLShoppingList("Weekly Shop", file);
+            week.AddListItem(NewItem("Bread", bakery), bakery, "1", "");
+            RecurringShoppingList breakfast = new RecurringShoppingList("Breakfast");
+            GlobalRecurringListList.AddRecurringList(breakfast);
+            breakfast.AddListItem(NewItem("Eggs", null), null, "6", "");
+            week.AddRecurringList(breakfast);
             GlobalSettings.AutoSave = false;
             try
             {
@@ -103,6 +108,10 @@ namespace ShoppingTests
                 Assert.False(renamed.IsDirty);
                 renamed.Name = "Week 51";
                 Assert.True(renamed.IsDirty);
+
+                XMLShoppingList hidden = new XMLDataLoader(sink).LoadList(file);
+                hidden.GetRecurringList(breakfast).GetListItemAt(0).Visible = false;
+                Assert.True(hidden.IsDirty);
 
                 XMLShoppingList removed = new XMLDataLoader(sink).LoadList(file);
                 removed.RemoveListItem(removed.GetListItemAt(0));
